@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Galritec.Model
+{
+    public class GiftListItemSkuList
+    {
+
+        public List<GiftListItemSkuRequest> ItemSkulist { get; set; }
+
+    }
+}

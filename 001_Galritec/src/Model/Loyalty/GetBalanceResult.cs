@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace Galritec.Model.Loyalty
+{
+    public class GetBalanceResult : GalritecApiResult
+    {
+        public int CustomerLoyaltyId { get; set; }
+
+        public decimal BalancePoints { get; set; }
+        public decimal BalanceValue { get; set; }
+
+        public decimal ReservedPoints { get; set; }
+        public decimal ReservedValue { get; set; }
+
+        public decimal RedeemParity { get; set; }
+        public List<CreditBalanceItem> Items { get; set; }
+
+        /// <summary>
+        /// Left out of the JSON when null.
+        /// </summary>
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore, DefaultValueHandling = DefaultValueHandling.Ignore)]
+        public LoyaltyCategory LoyaltyCategory { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Galritec.Model
+{
+    public class SetDiscountResult : GalritecApiResult
+    {
+        public PreSaleResult PreSale { get; set; }
+        public PreSaleDiscountResult PreSaleDiscount { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Galritec.Model
+{
+    public class SetItemDiscountResult : GalritecApiResult
+    {
+        public PreSaleResult PreSale { get; set; }
+        public PreSaleItemDiscountResult PreSaleItemDiscount { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Galritec.Model
+{
+    public class StoreActiveProductResult : GalritecApiResult
+    {
+        public bool Active { get; set; }
+    }
+}

@@ -1,0 +1,29 @@
+using Ionic.Zip;
+using System.Configuration;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.Net.Cache;
+using System.Threading;
+
+namespace Galritec.Framework.DataIntegration
+{
+    public class BaseIntegration
+    {
+        protected int _rowCount;
+
+        protected const int _commandTimeout = 900;
+        protected string _databaseConnectionString;
+
+        public BaseIntegration()
+        {
+            // If the connection string is absent, _databaseConnectionString stays null.
+            if (ConfigurationManager.ConnectionStrings["DataIntegrationConnection"] != null)
+            {
+                _databaseConnectionString = ConfigurationManager.ConnectionStrings["DataIntegrationConnection"].ConnectionString;
+            }
+            // Every thread that constructs an integration gets the process name as its thread
+            // name.
+            Thread.CurrentThread.Name = Process.GetCurrentProcess().ProcessName;
+        }
+    }
+}

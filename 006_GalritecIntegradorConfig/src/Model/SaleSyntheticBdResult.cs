@@ -1,0 +1,52 @@
+namespace Galritec.Integrador.Config.Model
+{
+    using System;
+
+    /// <summary>
+    /// Classe que representa a resposta
+    /// da camada de banco.
+    /// </summary>
+    public class SaleSyntheticBdResult
+    {
+        /// <summary>
+        /// Recupera ou modifica o campo código da loja.
+        /// </summary>
+        public string StoresCode { get; set; }
+
+        /// <summary>
+        /// Recupera ou modifica o campo
+        /// data da venda realizada.
+        /// </summary>
+        public DateTime? SaleDate { get; set; }
+
+        /// <summary>
+        /// Recupera ou modifica o campo
+        /// quantidade de venda.
+        /// </summary>
+        public decimal TotalQuantitySale { get; set; }
+
+        /// <summary>
+        /// Recupera ou modifica o campo
+        /// subtotal da venda.
+        /// </summary>
+        public decimal SubTotalSale { get; set; }
+
+        /// <summary>
+        /// Recupera ou modifica o
+        /// campo total da venda.
+        /// </summary>
+        public decimal TotalSale { get; set; }
+
+        /// <summary>
+        /// Recupera ou modifica o campo
+        /// quantidade de devolução.
+        /// </summary>
+        public decimal TotalQuantityDevol { get; set; }
+
+        /// <summary>
+        /// Recupera ou modifica o campo
+        /// total de devolução.
+        /// </summary>
+        public decimal TotalDevol { get; set; }
+    }
+}

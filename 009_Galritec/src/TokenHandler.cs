@@ -1,0 +1,29 @@
+using System;
+using System.Net.Http;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace Galritec
+{
+    public class TokenHandler : DelegatingHandler
+    {
+        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+        {
+
+            if (request.RequestUri.AbsoluteUri.ToLower().EndsWith("/token"))
+            {
+                // Replace rewrites every "/token" in the lowercased address, not only the ending,
+                // and the whole URI, query included, stays lowercase afterwards.
+                request.RequestUri = new Uri(request.RequestUri.AbsoluteUri.ToLower().Replace("/token", "/api/fidelidade/token"));
+            }
+
+            return base.SendAsync(request, cancellationToken).ContinueWith((task) =>
+            {
+
+                // Result rethrows a failed send wrapped in AggregateException, and a cancelled
+                // send surfaces as a fault.
+                return task.Result;
+            });
+        }
+    }
+}
