@@ -1,6 +1,6 @@
 using System;
 
-namespace Galritec
+namespace Galritec.Entities
 {
     /// <summary>
     /// DTO representing a change summary

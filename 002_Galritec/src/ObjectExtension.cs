@@ -667,6 +667,11 @@ namespace Galritec
             return list.Count(it => it.Equals(value)) > 0;
         }
 
+        public static bool InList<T>(this T value, params T[] list)
+        {
+            return value.InList(list.ToList());
+        }
+
         public static T GetCustomAttribute<T>(this MemberInfo element)
             where T : Attribute
         {

@@ -28,6 +28,22 @@ namespace Galritec
         /// </summary>
         private static readonly System.Globalization.CultureInfo usCulture;
 
+        /// <summary>
+        /// Set by batch loaders around a run of commands on one connection; connections are never
+        /// closed here, so it only records the caller's intent.
+        /// </summary>
+        public static bool KeepOpen { get; set; }
+
+        /// <summary>
+        /// Opens the connection, trying three times more with a growing pause on a transient failure.
+        /// </summary>
+        public static void OpenWithRetry(this DbConnection connection)
+        {
+            Policy.Handle<DbException>()
+                .WaitAndRetry(3, attempt => TimeSpan.FromSeconds(attempt))
+                .Execute(() => connection.Open());
+        }
+
         static SqlHelper()
         {
             usCulture = new System.Globalization.CultureInfo("en-US");
@@ -37,7 +53,7 @@ namespace Galritec
         /// Any failure while opening, retries included, is rethrown as a plain Exception carrying
         /// the full message chain, so callers cannot catch by the original exception type.
         /// </summary>
-        public static void OpenConnection(DbConnection connection)
+        public static void OpenConnection(this DbConnection connection)
         {
             try
             {
@@ -106,12 +122,12 @@ namespace Galritec
             }
         }
 
-        public static SqlDataReader ExecuteDataReader(SqlConnection connection, int timeout, string commandText, params SqlParameter[] parameters)
+        public static SqlDataReader ExecuteDataReader(this SqlConnection connection, int timeout, string commandText, params SqlParameter[] parameters)
         {
             return ExecuteDataReader(connection, timeout, commandText, CommandType.Text, parameters);
         }
 
-        public static SqlDataReader ExecuteDataReader(SqlConnection connection, int timeout, string commandText, CommandType commandType, params SqlParameter[] parameters)
+        public static SqlDataReader ExecuteDataReader(this SqlConnection connection, int timeout, string commandText, CommandType commandType, params SqlParameter[] parameters)
         {
             using (var command = connection.CreateCommand())
             {

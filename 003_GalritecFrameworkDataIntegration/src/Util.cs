@@ -62,7 +62,8 @@ namespace Galritec.Framework.DataIntegration
                     client.DownloadFile(finalUrl, folder + "\\" + fileName);
                     using (ZipFile zip1 = ZipFile.Read(folder + "\\" + fileName))
                     {
-                        zip1.Password = "<zip-password>";
+                        string password = "<zip-password>";
+                        zip1.Password = password;
                         string baseFolder = Path.GetFullPath(folder);
                         // The trailing separator stops a sibling such as "C:\data2" from passing
                         // the prefix test against "C:\data".
@@ -83,7 +84,7 @@ namespace Galritec.Framework.DataIntegration
                         {
                             // Extracted files replace existing files of the same name without
                             // prompting.
-                            entry.ExtractWithPassword(folder, ExtractExistingFileAction.OverwriteSilently, zip1.Password);
+                            entry.ExtractWithPassword(folder, ExtractExistingFileAction.OverwriteSilently, password);
                         }
                     }
                 }

@@ -50,7 +50,7 @@ namespace Galritec.Model
                 // VendaFaturada is shown as "Vale Fatura", not as a literal translation of its
                 // name.
                 case PaymentTypeEnum.VendaFaturada: return "Vale Fatura";
-                case PaymentTypeEnum.QRLinx: return "QR Linx";
+                case PaymentTypeEnum.QRBeltaro: return "QR Linx";
                 case PaymentTypeEnum.PedePronto: return "Pede Pronto";
                 case PaymentTypeEnum.PIX: return "PIX";
                 case PaymentTypeEnum.Shipay: return "Shipay";

@@ -158,7 +158,8 @@ namespace Galritec.Model
             UploadCustomer = 2,
             UploadStore = 3,
             UploadSale = 4,
-            UploadInventory = 5
+            UploadInventory = 5,
+            EcommerceProduct = 6
         }
 
         /// <summary>
@@ -576,6 +577,77 @@ namespace Galritec.Model
         {
             SoftwareExpress = 1,
             Cappta = 2
+        }
+
+        public enum CampaignBenefitTypeEnum : byte
+        {
+        }
+
+        /// <summary>
+        /// Stored as a single-byte code; 0 is "not set" and is left out of JSON.
+        /// </summary>
+        public enum CampaignTypeEnum : byte
+        {
+        }
+
+        public enum CodeTypeEnum : byte
+        {
+            Todos = 0,
+            Codigo = 1,
+            Sku = 2,
+            Referencia = 3
+        }
+
+        public enum CommunicationTypeEnum : byte
+        {
+            SMS = 1,
+            Email = 2,
+            WhatsApp = 3,
+            Phone = 4
+        }
+
+        public enum CompanyTypeEnum : byte
+        {
+            Brand = 1
+        }
+
+        public enum CustomerAttributeTypeEnum : byte
+        {
+        }
+
+        public enum CustomerCategoryTypeEnum : byte
+        {
+            ProgramTransaction = 1,
+            CustomerRFM = 2
+        }
+
+        public enum CustomerInformationTypeEnum : byte
+        {
+        }
+
+        public enum CustomFieldTypeValue : byte
+        {
+            Int = 1,
+            Text = 2,
+            DateTime = 3,
+            Byte = 4,
+            Decimal = 5,
+            List = 6
+        }
+
+        public enum DbTypeEnum : byte
+        {
+        }
+
+        /// <summary>
+        /// Single-byte code; 0 is "not set".
+        /// </summary>
+        public enum GenderEnum : byte
+        {
+        }
+
+        public enum StoreRestrictionTypeEnum
+        {
         }
 
 }

@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using System.ComponentModel.DataAnnotations;
-using Galritec.Framework.ComponentModel;
 
 namespace Galritec.Model
 {

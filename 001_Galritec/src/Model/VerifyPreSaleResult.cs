@@ -1,4 +1,3 @@
-using Framework.Model;
 
 namespace Galritec.Model
 {

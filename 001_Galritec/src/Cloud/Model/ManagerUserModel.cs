@@ -6,7 +6,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Newtonsoft.Json;
 using Galritec.Model;
-using Galritec.Cloud.Helper;
 
 namespace Galritec.Cloud.Model {
 	/// <summary>

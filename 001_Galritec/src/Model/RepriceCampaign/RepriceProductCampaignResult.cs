@@ -1,4 +1,3 @@
-using Galritec.Framework.Constants;
 using Galritec.Model;
 
 namespace Galritec.Model.RepriceCampaign

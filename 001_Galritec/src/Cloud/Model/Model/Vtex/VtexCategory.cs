@@ -3,7 +3,6 @@ namespace Galritec.Cloud.Model.Model.Vtex
     using System;
     using Newtonsoft.Json;
 
-    using Galritec.Framework.Helpers;
     using Galritec.Model;
 
     /// <summary>

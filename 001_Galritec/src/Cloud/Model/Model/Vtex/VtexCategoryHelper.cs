@@ -4,7 +4,6 @@ using System.Linq.Expressions;
 using System.ComponentModel.DataAnnotations.Schema;
 using Newtonsoft.Json;
 using Galritec.Framework.Model;
-using Galritec.Cloud.Model.Abstract;
 using System.Linq;
 
 namespace Galritec.Cloud.Model.Model.Vtex

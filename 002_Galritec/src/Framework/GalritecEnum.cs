@@ -1,0 +1,12 @@
+namespace Galritec.Framework
+{
+    /// <summary>
+    /// Enums that the models import statically.
+    /// </summary>
+    public static class GalritecEnum
+    {
+        public enum ConectaServiceTypeEnum : byte
+        {
+        }
+    }
+}
