@@ -21,9 +21,10 @@ namespace Galritec.Framework.DataIntegration
             {
                 _databaseConnectionString = ConfigurationManager.ConnectionStrings["DataIntegrationConnection"].ConnectionString;
             }
-            // Every thread that constructs an integration gets the process name as its thread
-            // name.
-            Thread.CurrentThread.Name = Process.GetCurrentProcess().ProcessName;
+            // A thread that constructs an integration gets the process name as its thread name;
+            // the name can be set once only, so a thread already named keeps its name.
+            if (Thread.CurrentThread.Name == null)
+                Thread.CurrentThread.Name = Process.GetCurrentProcess().ProcessName;
         }
     }
 }
