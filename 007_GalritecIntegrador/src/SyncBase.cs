@@ -283,9 +283,6 @@ namespace Galritec.Integrador
                 _RowsAffected = 0;
 
                 _BaseFolder = _ManagerUser.BaseFolderUser;
-                // Replacing every ':' with '\' turns a drive-rooted path like "C:\Base" into
-                // "C\\Base", a relative path.
-                _BaseFolder = _BaseFolder.Replace(":", "\\");
                 _WorkingFolder = Path.Combine(_BaseFolder, workingFolder);
                 _SyncFile = syncFile;
 
@@ -655,9 +652,7 @@ namespace Galritec.Integrador
                 catch { }
                 #endregion
 
-                // Extension matching compares against FileInfo.Extension in lower case, which
-                // always starts with a dot, so "gif" and "jpeg" without the dot never match.
-                var extensions = new List<String>() { ".bmp", "gif", "jpeg", ".jpg", ".png", ".tiff" };
+                var extensions = new List<String>() { ".bmp", ".gif", ".jpeg", ".jpg", ".png", ".tiff" };
 
                 //Obter todos os arquivos da pasta indicada apenas com extensões do tipo imagem
                 try

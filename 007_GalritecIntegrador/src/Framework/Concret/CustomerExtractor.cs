@@ -19,7 +19,7 @@ namespace Galritec.Integrador.Framework.Concret
             if (parameter.Sync.ManagerUser.IsProcedureCustomCustomer)
             {
                 query = "GalritecGetCustomCustomer" + " '" + parameter.StartTime + "' " + parameter.Sync.ManagerUser.LstMultiCompanySelectValue.Value
-                    + " " + parameter.Sync.ManagerUser.LstMultiCompanySelectValue.Value + " " + parameter.Sync.ManagerUser.LstOptTypeStoreSelectValue.Value;
+                    + " " + parameter.Sync.ManagerUser.LstTypeMultiCompanySelectValue.Value + " " + parameter.Sync.ManagerUser.LstOptTypeStoreSelectValue.Value;
             }
             else
             {
@@ -83,7 +83,7 @@ namespace Galritec.Integrador.Framework.Concret
                                                                 $"{parameter.WorkingFolder}\\{"Customer.csv"}",
                                                                 new SqlParameter("@StartTime", parameter.StartTime),
                                                                 new SqlParameter("@LstMultiCompanySelectValue", parameter.Sync.ManagerUser.LstMultiCompanySelectValue.Value),
-                                                                new SqlParameter("@LstTypeMultiCompanySelectValue", parameter.Sync.ManagerUser.LstMultiCompanySelectValue.Value),
+                                                                new SqlParameter("@LstTypeMultiCompanySelectValue", parameter.Sync.ManagerUser.LstTypeMultiCompanySelectValue.Value),
                                                                 new SqlParameter("@TypeStoreValue", parameter.Sync.ManagerUser.LstOptTypeStoreSelectValue.Value)
                         );
                 }

@@ -86,7 +86,7 @@ namespace Galritec.Integrador.Framework.Concret
                 LEFT JOIN CLIENTES_VAREJO C ON A.CODIGO_CLIENTE = C.CODIGO_CLIENTE 
                 WHERE A.DATA_VENDA >= CONVERT(DATETIME, CONVERT(VARCHAR, YEAR(DATEADD(M, -" + this.saleMonths.ToString() + ", GETDATE()))) + '-' + CONVERT(VARCHAR, MONTH(DATEADD(M, -" + this.saleMonths.ToString() + ", GETDATE()))) + '-1') AND A.DATA_PARA_TRANSFERENCIA >= '" + parameter.StartTime.ToString() + "' " + (!parameter.IsValidCompanySelectValue() ? "" : string.Format("{0}", (parameter.Sync.ManagerUser.LstMultiCompanySelectValue.Value == "1" ? " AND FB.EMPRESA = CONVERT(INT, '" + (parameter.Sync.ManagerUser.LstTypeMultiCompanySelectValue.Value ?? "").Replace("'", "''") + "')" : " AND FB.REDE_LOJAS = '" + parameter.Sync.ManagerUser.LstTypeMultiCompanySelectValue.Value.Trim().Replace("'", "''") + "'"))) + (parameter.Sync.ManagerUser.LstOptTypeStoreSelectValue == null || string.IsNullOrEmpty(parameter.Sync.ManagerUser.LstOptTypeStoreSelectValue.Value) ? "" : " AND FB.TIPO_FILIAL IN (" + parameter.Sync.ManagerUser.LstOptTypeStoreSelectValue.Value + ")") + "AND A.QTDE_TROCA_TOTAL > 0";
 
-            this.query += parameter.Sync.ManagerUser.CustomerCustomQuery;
+            this.query += parameter.Sync.ManagerUser.SaleCustomQuery;
 
             return new List<string>() { this.query };
         }
