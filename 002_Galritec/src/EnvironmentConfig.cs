@@ -63,6 +63,9 @@ namespace Galritec
         {
             get
             {
+                // The appSettings key CloudUrl, when present, is the base URL instead of the hosts below.
+                if (!string.IsNullOrEmpty(ConfigurationManager.AppSettings["CloudUrl"]))
+                    return ConfigurationManager.AppSettings["CloudUrl"];
                 switch(IsProduction)
                 {
                     case true:
