@@ -483,7 +483,7 @@ namespace Galritec.Integrador.Framework
 
                     try
                     {
-                        var startTime = GetStartTime((int)DataFileTypes.Ecommerce,
+                        var startTime = GetStartTime((int)TenantLoadTypeEnum.Ecommerce,
                             ManagerUser.ClientToken.ClientId,
                             ClientVersion);
 
@@ -2112,7 +2112,7 @@ namespace Galritec.Integrador.Framework
 
                         requestServiceClient.EndStatistics(ecommerceId);
 
-                        FinishDownload((int)DataFileTypes.Ecommerce, ManagerUser.ClientToken.ClientId);
+                        FinishDownload((int)TenantLoadTypeEnum.Ecommerce, ManagerUser.ClientToken.ClientId);
                     }
                     catch (Exception e)
                     {
@@ -2177,7 +2177,7 @@ namespace Galritec.Integrador.Framework
                     {
                         TrackingLog.SaveLog(ManagerUser, "Pedidos faturados", false);
 
-                        var startTime = GetStartTime((int)DataFileTypes.EcommerceStatus,
+                        var startTime = GetStartTime((int)TenantLoadTypeEnum.EcommerceStatus,
                             ManagerUser.ClientToken.ClientId,
                             ClientVersion);
 
@@ -2244,7 +2244,7 @@ namespace Galritec.Integrador.Framework
 
                         this.CompressFiles();
 
-                        this.SendFile((int)DataFileTypes.EcommerceStatus, ManagerUser.ClientToken.ClientId);
+                        this.SendFile((int)TenantLoadTypeEnum.EcommerceStatus, ManagerUser.ClientToken.ClientId);
                     }
                     catch (Exception e)
                     {
@@ -2278,7 +2278,7 @@ namespace Galritec.Integrador.Framework
                     return;
                 }
 
-                var startTime = GetStartTime((int)DataFileTypes.EcommerceUpload,
+                var startTime = GetStartTime((int)TenantLoadTypeEnum.EcommerceInventory,
                     ManagerUser.ClientToken.ClientId,
                     ClientVersion);
 
@@ -2887,7 +2887,7 @@ namespace Galritec.Integrador.Framework
                     SaveLogTracking("Fim=>Compactando imagens");
 
                     SaveLogTracking("Inicio=>Envio dos arquivos para Api Galritec");
-                    this.SendFile((int)DataFileTypes.EcommerceUpload, ManagerUser.ClientToken.ClientId);
+                    this.SendFile((int)TenantLoadTypeEnum.EcommerceInventory, ManagerUser.ClientToken.ClientId);
                     SaveLogTracking("Fim=>Envio dos arquivos para Api Galritec");
 
                     if (!string.IsNullOrWhiteSpace(imagePath))
@@ -2908,6 +2908,15 @@ namespace Galritec.Integrador.Framework
         }
 
         #endregion
+
+        /// <summary>
+        /// Quartz 3 entry point: runs Execute and hands Quartz a completed task.
+        /// </summary>
+        System.Threading.Tasks.Task IJob.Execute(IJobExecutionContext context)
+        {
+            Execute(context);
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
 
         public void Execute(IJobExecutionContext context)
         {

@@ -101,6 +101,15 @@ namespace Galritec.Integrador.Framework
         }
         
 
+        /// <summary>
+        /// Quartz 3 entry point: runs Execute and hands Quartz a completed task.
+        /// </summary>
+        System.Threading.Tasks.Task IJob.Execute(IJobExecutionContext context)
+        {
+            Execute(context);
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
+
         public void Execute(IJobExecutionContext context)
         {
             int IdUser = 0;

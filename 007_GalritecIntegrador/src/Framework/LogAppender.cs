@@ -4,9 +4,8 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
-using Galritec.Authentication.Control;
 using Galritec.Cloud.Model;
-using Galritec.Framework.TrackingModel;
+using Galritec.Integrador.Framework.Concret.V1;
 using Galritec.Model;
 
 namespace Galritec.Integrador.Framework

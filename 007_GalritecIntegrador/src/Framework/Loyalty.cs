@@ -137,6 +137,15 @@ namespace Galritec.Integrador.Framework
 
 
         /// <summary>
+        /// Quartz 3 entry point: runs Execute and hands Quartz a completed task.
+        /// </summary>
+        System.Threading.Tasks.Task IJob.Execute(IJobExecutionContext context)
+        {
+            Execute(context);
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
+
+        /// <summary>
         /// Each stage has its own catch, so a failure is logged and the next stage still runs. No
         /// exception reaches Quartz.
         /// </summary>

@@ -43,26 +43,6 @@ namespace Galritec.Integrador.Framework
         }
 
         /// <summary>
-        /// Builds the connection string from the local settings. With Windows authentication the
-        /// user ID and password are blanked so only integrated security applies; a null user or
-        /// password becomes an empty string.
-        /// </summary>
-        public string GetConnectionString()
-        {
-            var sqlConnectionStringBuilder = new SqlConnectionStringBuilder
-            {
-                ApplicationName = "Integrador Único",
-                DataSource = LocalServer,
-                InitialCatalog = LocalDatabase,
-                IntegratedSecurity = LocalWindowsAuthentication,
-                UserID = LocalWindowsAuthentication ? "" : LocalUsername ?? "",
-                Password = LocalWindowsAuthentication ? "" : LocalPassword ?? "",
-                ConnectTimeout = 15
-            };
-            return sqlConnectionStringBuilder.ConnectionString;
-        }
-
-        /// <summary>
         /// "0" yields only the "(Nenhum)" entry, "1" lists companies from EMPRESA, and any other
         /// non-empty value lists store networks from LOJAS_REDE. Null or empty yields an empty
         /// list.

@@ -42,10 +42,10 @@ namespace Galritec.Integrador.Framework
                 // The default factory returns the same scheduler to every caller in the process
                 // while it is running. Shutting it down through one instance stops it for all of
                 // them.
-                _Scheduler = StdSchedulerFactory.GetDefaultScheduler();
+                _Scheduler = StdSchedulerFactory.GetDefaultScheduler().Result;
                 // Started at once, so a job scheduled later runs as soon as its trigger fires,
                 // without another Start.
-                _Scheduler.Start();
+                _Scheduler.Start().Wait();
                 // Starts empty. The jobs read "IdUser" as an int from each job detail's own map.
                 _JobMap = new JobDataMap();
             }        
@@ -269,13 +269,13 @@ namespace Galritec.Integrador.Framework
             /// </summary>
             public void Start()
             {
-                _Scheduler.Start();
+                _Scheduler.Start().Wait();
             }
 
             public void StopScheduler()
             {
                 // Shutdown() without arguments does not wait for running jobs to finish.
-                _Scheduler.Shutdown();
+                _Scheduler.Shutdown().Wait();
             }
 
             /// <summary>

@@ -164,8 +164,8 @@ namespace Galritec.Integrador.Framework
         {
             if (DefaultSettings.RunAsService) return;
             var jobKey = new JobKey(pName, pGroup);
-            pScheduler.CheckExists(jobKey);
-            pScheduler.DeleteJob(jobKey);
+            pScheduler.CheckExists(jobKey).Wait();
+            pScheduler.DeleteJob(jobKey).Wait();
         }
 
         public void StartSchedule()
@@ -210,7 +210,7 @@ namespace Galritec.Integrador.Framework
                     sched.Process.CustomerTrigger = BuildSimpleSchedule("CustomerTrigger" + user.IdUser, "Loyalty" + user.IdUser, user.CustomerFrequency ?? "1",
                         user.CustomerFrequencyType ?? "Dias", user.CustomerStartTime ?? "00:00").Build();
 
-                    sched.Process.Scheduler.ScheduleJob(sched.Process.CustomerJob, sched.Process.CustomerTrigger);
+                    sched.Process.Scheduler.ScheduleJob(sched.Process.CustomerJob, sched.Process.CustomerTrigger).Wait();
                     TrackingLog.SaveLog(user, string.Format("Agendamento Usuário {0} Tipo:{1}", BuildCronSchedule(user.CustomerFrequency ?? "1", user.CustomerFrequencyType ?? "Dias", user.CustomerStartTime ?? "00:00"), "Customer"), false);
 
                     #endregion
@@ -229,7 +229,7 @@ namespace Galritec.Integrador.Framework
                     sched.Process.ProductTrigger = BuildSimpleSchedule("ProductTrigger" + user.IdUser, "Loyalty" + user.IdUser, user.ProductFrequency ?? "6",
                         user.ProductFrequencyType ?? "Horas", user.ProductStartTime ?? "00:00").Build();
 
-                    sched.Process.Scheduler.ScheduleJob(sched.Process.ProductJob, sched.Process.ProductTrigger);
+                    sched.Process.Scheduler.ScheduleJob(sched.Process.ProductJob, sched.Process.ProductTrigger).Wait();
                     // The log text uses the defaults "1" and "Dias", while the real trigger above
                     // defaults to "6" and "Horas", so the logged schedule can differ from the
                     // actual one.
@@ -250,7 +250,7 @@ namespace Galritec.Integrador.Framework
                     sched.Process.SaleTrigger = BuildSimpleSchedule("SaleTrigger" + user.IdUser, "Loyalty" + user.IdUser, user.SaleFrequency ?? "1", user.SaleFrequencyType ?? "Dias",
                        user.SaleStartTime ?? "00:00").Build();
 
-                    sched.Process.Scheduler.ScheduleJob(sched.Process.SaleJob, sched.Process.SaleTrigger);
+                    sched.Process.Scheduler.ScheduleJob(sched.Process.SaleJob, sched.Process.SaleTrigger).Wait();
                     TrackingLog.SaveLog(user, string.Format("Agendamento Usuário {0} Tipo:{1}", BuildCronSchedule(user.SaleFrequency ?? "1", user.SaleFrequencyType ?? "Dias", user.SaleStartTime ?? "00:00"), "Sale"), false);
                     #endregion
 
@@ -267,7 +267,7 @@ namespace Galritec.Integrador.Framework
                     sched.Process.InventoryTrigger = BuildSimpleSchedule("InventoryTrigger" + user.IdUser, "Loyalty" + user.IdUser, user.InventoryFrequency ?? "1", user.InventoryFrequencyType ?? "Dias",
                         user.InventoryStartTime ?? "00:00").Build();
 
-                    sched.Process.Scheduler.ScheduleJob(sched.Process.InventoryJob, sched.Process.InventoryTrigger);
+                    sched.Process.Scheduler.ScheduleJob(sched.Process.InventoryJob, sched.Process.InventoryTrigger).Wait();
                     TrackingLog.SaveLog(user, string.Format("Agendamento Usuário {0} Tipo:{1}", BuildCronSchedule(user.InventoryFrequency ?? "1", user.InventoryFrequencyType ?? "Dias", user.InventoryStartTime ?? "00:00"), "InventoryJob"), false);
                     #endregion
 
@@ -286,7 +286,7 @@ namespace Galritec.Integrador.Framework
                       user.StatisticsFrequency ?? "1", user.StatisticsFrequencyType ?? "Dias",
                        user.StatisticsStartTime ?? "00:00").Build();
 
-                    sched.Process.Scheduler.ScheduleJob(sched.Process.StatisticsJob, sched.Process.StatisticsTrigger);
+                    sched.Process.Scheduler.ScheduleJob(sched.Process.StatisticsJob, sched.Process.StatisticsTrigger).Wait();
 
                     TrackingLog.SaveLog(user, string.Format("Agendamento Usuário {0} Tipo:{1}", BuildCronSchedule(user.StatisticsFrequency ?? "1", user.StatisticsFrequencyType ?? "Dias", user.StatisticsStartTime ?? "00:00"), "Statistics"), false);
 
@@ -307,7 +307,7 @@ namespace Galritec.Integrador.Framework
 
                     sched.Process.EcommerceSyncTrigger = BuildSimpleSchedule("SyncTrigger" + user.IdUser, "Ecommerce" + user.IdUser, user.EcommerceFrequency ?? "1", user.EcommerceFrequencyType ?? "Dias", user.EcommerceStartTime ?? "00:00").Build();
 
-                    sched.Process.Scheduler.ScheduleJob(sched.Process.EcommerceSyncJob, sched.Process.EcommerceSyncTrigger);
+                    sched.Process.Scheduler.ScheduleJob(sched.Process.EcommerceSyncJob, sched.Process.EcommerceSyncTrigger).Wait();
 
                     TrackingLog.SaveLog(user, string.Format("Agendamento Usuário {0} Tipo:{1}", BuildCronSchedule(user.EcommerceFrequency ?? "1", user.EcommerceFrequencyType ?? "Dias", user.EcommerceStartTime ?? "00:00"), "Ecommerce"), false);
 
@@ -328,7 +328,7 @@ namespace Galritec.Integrador.Framework
 
                     sched.Process.EcommerceUploadTrigger = BuildSimpleSchedule("UploadTrigger" + user.IdUser, "EcommerceUpload" + user.IdUser, user.EcommerceUploadFrequency ?? "1", user.EcommerceUploadFrequencyType ?? "Dias", user.EcommerceUploadStartTime ?? "00:00").Build();
 
-                    sched.Process.Scheduler.ScheduleJob(sched.Process.EcommerceUploadJob, sched.Process.EcommerceUploadTrigger);
+                    sched.Process.Scheduler.ScheduleJob(sched.Process.EcommerceUploadJob, sched.Process.EcommerceUploadTrigger).Wait();
                     TrackingLog.SaveLog(user, string.Format("Agendamento Usuário {0} Tipo:{1}", BuildCronSchedule(user.EcommerceUploadFrequency ?? "1", user.EcommerceUploadFrequencyType ?? "Dias", user.EcommerceUploadStartTime ?? "00:00"), "EcommerceUpload"), false);
                     #endregion
 
@@ -348,7 +348,7 @@ namespace Galritec.Integrador.Framework
         public void StopScheduler()
         {
             // Shutdown(true) waits for jobs that are running to finish before it returns.
-            SchedulerList.ToList().ForEach(it => it.Process.Scheduler.Shutdown(true));
+            SchedulerList.ToList().ForEach(it => it.Process.Scheduler.Shutdown(true).Wait());
         }
     }
 }

@@ -4,11 +4,6 @@ using System.Diagnostics;
 namespace Galritec
 {
     /// <summary>
-    /// Marker attribute with no members; only its presence on a member carries meaning.
-    /// </summary>
-    public class SkipPropertyAttribute : Attribute { }
-
-    /// <summary>
     /// Writes messages to the Windows event log.
     /// </summary>
     public class IntegradorEventViewerLog

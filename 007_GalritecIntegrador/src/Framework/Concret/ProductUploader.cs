@@ -15,7 +15,7 @@ namespace Galritec.Integrador.Framework.Concret
         public ProductUploader(SyncBase syncBase, string imagePath, string imageMovePath)
             : base(syncBase)
         {
-            _loadType = TenantLoadTypeEnum.Catalog;
+            _loadType = TenantLoadTypeEnum.Product;
             this.imagePath = imagePath;
             this.imageMovePath = imageMovePath;
         }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data.SqlClient;
-using Galritec.ServiceClient.Parameters;
 
 namespace Galritec.Integrador.Framework.Concret
 {

@@ -11,7 +11,7 @@ namespace Galritec.Integrador.Framework.Concret
         public SaleUploader(SyncBase sync, bool updateSalePoints)
             : base(sync)
         {
-            _loadType = TenantLoadTypeEnum.SaleOrder;
+            _loadType = TenantLoadTypeEnum.Sale;
             _updateSalePoints = updateSalePoints;
         }
 

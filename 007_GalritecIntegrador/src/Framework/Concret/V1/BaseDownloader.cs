@@ -8,8 +8,6 @@ using Ionic.Zip;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using Galritec.Catalog;
-using Galritec.Framework.Interfaces;
-using Galritec.Log;
 using Galritec.Model;
 using Galritec.ServiceClient;
 using Galritec.Cloud.Model;

@@ -9,7 +9,6 @@ using Newtonsoft.Json;
 using Galritec.Catalog;
 using Galritec.Cloud.Model;
 using Galritec.Model;
-using Galritec.Log;
 using Galritec.ServiceClient;
 
 #endregion

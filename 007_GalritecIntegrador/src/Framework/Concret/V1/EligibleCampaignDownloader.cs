@@ -5,7 +5,6 @@ using System.Data;
 using System.Linq;
 using Galritec.Catalog;
 using Galritec.Cloud.Model;
-using Galritec.Log;
 using Galritec.Model;
 using Galritec.ServiceClient;
 #endregion
