@@ -30,10 +30,8 @@ namespace Galritec.Integrador.Framework
 
         protected void DefineVersionLoyalty()
         {
-            // The factory is given Client as it stands before the next line rebuilds it from
-            // ManagerUser's URL and credentials.
-            _loyalty = new FactoryIntegrator(ManagerUser, Client).CreateNew<LoyaltyV1>();
             base.Client = new GalritecServiceClient(base.ManagerUser.RemoteUrl, base.ManagerUser.ClientToken.RemoteUsername, base.ManagerUser.ClientToken.RemotePassword, base.ManagerUser.ClientToken.ClientId);
+            _loyalty = new FactoryIntegrator(ManagerUser, Client).CreateNew<LoyaltyV1>();
 
             try
             {
