@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace Galritec.Tests
+{
+    [Collection("Jobs")]
+    public class UploadJobTests
+    {
+        private readonly JobsFixture _Jobs;
+
+        public UploadJobTests(JobsFixture jobs)
+        {
+            _Jobs = jobs;
+        }
+
+        [Theory]
+        [InlineData("Customer", "Customer.csv", "UPDATE CLIENTES_VAREJO|@ClienteVarejo='MARIA DA SILVA SANTOS'")]
+        [InlineData("Product", "Product.csv Barcode.csv ProductVariation.csv Category1.csv Category2.csv Store.csv StoreTerminal.csv Salesman.csv ProductInventory.csv ProcessImage.csv P001_AZ.png P002_PT.jpeg",
+            "ALTER PROCEDURE dbo.GalritecSaleGoalUpdate|GalritecInventoryUpdate @StoreCode='102'")]
+        [InlineData("Sale", "Sale.csv SaleItem.csv SalePayment.csv SaleItemSalesman.csv SaleCategory.csv", "")]
+        [InlineData("Inventory", "ProductSalePrice.csv ProductOriginalPrice.csv ProductCostPrice.csv", "")]
+        public void The_job_uploads_the_files_computed_from_the_ERP_rows(string job, string files, string statements)
+        {
+            var (uploaded, sql) = _Jobs.Watch(() => _Jobs.RunJob(job));
+
+            foreach (var file in files.Split(' '))
+                Assert.True(uploaded.Any(it => Path.GetFileName(it) == file && new FileInfo(it).Length > 0), file);
+            foreach (var csv in uploaded.Where(it => it.EndsWith(".csv")))
+                Assert.True(File.ReadAllLines(csv).Length > 1, csv);
+            foreach (var statement in statements.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
+                Assert.Contains(sql, it => it.Contains(statement));
+        }
+
+        [Fact]
+        public void A_start_time_of_2050_12_31_skips_the_extraction_and_the_upload()
+        {
+            // The stand-in gives the last upload's time when it has one: its journal goes first.
+            File.Delete(_Jobs.Cloud.JournalPath);
+            _Jobs.Cloud.Write("GetStartTime.json", new Dictionary<string, DateTime> { ["3"] = new DateTime(2050, 12, 31) });
+            try
+            {
+                var (uploaded, sql) = _Jobs.Watch(() => _Jobs.Manual(it => it.UploadSale(3, false)));
+
+                Assert.Empty(uploaded);
+                Assert.DoesNotContain(sql, it => it.Contains("LOJA_VENDA"));
+            }
+            finally
+            {
+                File.Delete(Path.Combine(_Jobs.Cloud.DataFolder, "GetStartTime.json"));
+            }
+        }
+
+        [Fact]
+        public void Preview_writes_the_queries_and_the_files_instead_of_uploading()
+        {
+            // Under Mono, C:\Galritec\... is a path below the current folder, kept as C:/Galritec/...
+            var folder = Directory.CreateDirectory(Path.Combine(_Jobs.Images, "C:", "Galritec", "Integrador", "PreVisualizacao", "Product")).FullName;
+            var current = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = _Jobs.Images;
+            try
+            {
+                var (uploaded, _) = _Jobs.Watch(() => _Jobs.Manual(it => it.UploadProduct(true, true, false, new List<string> { "Grupo", "Grife", null, null, null }, "", "", false, null, true)));
+
+                Assert.Empty(uploaded);
+                Assert.Contains("FROM PRODUTOS A", File.ReadAllText(Path.Combine(folder, "Queries.txt")));
+                Assert.Contains("CAMISA POLO", File.ReadAllText(Path.Combine(folder, "Product.csv")));
+                Assert.Contains("LOJA PAULISTA", File.ReadAllText(Path.Combine(folder, "Store.csv")));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = current;
+            }
+        }
+
+        [Theory]
+        [InlineData("PRODUTOS_BARRA", "Inventory")]
+        [InlineData("LOJA_VENDA_PRODUTO", "Sale")]
+        public void Nothing_is_uploaded_when_a_table_has_no_rows(string table, string job)
+        {
+            var csv = Path.Combine(_Jobs.Sql.DataFolder, table + ".csv");
+            var rows = File.ReadAllText(csv);
+            File.WriteAllText(csv, rows.Substring(0, rows.IndexOf('\n') + 1));
+            try
+            {
+                var (uploaded, sql) = _Jobs.Watch(() => _Jobs.Manual(it =>
+                {
+                    if (job == "Sale")
+                        it.UploadSale(3, false);
+                    else
+                        it.UploadInventory(true, "01", true, "02", true, "03", false);
+                }));
+
+                Assert.Contains(sql, it => it.Contains("FROM " + table));
+                Assert.Empty(uploaded);
+            }
+            finally
+            {
+                File.WriteAllText(csv, rows);
+            }
+        }
+
+        [Fact]
+        public void The_customer_download_inserts_the_new_customers_with_the_ERP_codes()
+        {
+            var customers = Path.Combine(_Jobs.Sql.DataFolder, "CLIENTES_VAREJO.csv");
+            File.Move(customers, customers + ".bak");
+            try
+            {
+                var (_, sql) = _Jobs.Watch(() => _Jobs.Manual(it => it.UploadCustomer(true)));
+                var inserts = sql.Where(it => it.Contains("INSERT INTO CLIENTES_VAREJO")).ToList();
+
+                Assert.Equal(2, inserts.Count);
+                foreach (var value in new[] { "@CodigoCliente='12345678909'", "@Filial='LOJA PAULISTA'", "@PfPj=1", "@Pais='BRASIL'", "@Sexo='F'", "@EstadoCivil='2'" })
+                    Assert.Contains(value, inserts[0]);
+                foreach (var value in new[] { "@CodigoCliente='11222333000181'", "@PfPj=0", "@Pais='ARGENTINA'", "@Sexo=''", "@EstadoCivil='3'" })
+                    Assert.Contains(value, inserts[1]);
+            }
+            finally
+            {
+                File.Move(customers + ".bak", customers);
+            }
+        }
+    }
+}
