@@ -36,9 +36,13 @@ namespace Galritec
 
         /// <summary>
         /// Opens the connection, trying three times more with a growing pause on a transient failure.
+        /// An open connection is left as it is (DataIntegration.GetScriptSQL opens its connection
+        /// again before each source query).
         /// </summary>
         public static void OpenWithRetry(this DbConnection connection)
         {
+            if (connection.State == ConnectionState.Open)
+                return;
             Policy.Handle<DbException>()
                 .WaitAndRetry(3, attempt => TimeSpan.FromSeconds(attempt))
                 .Execute(() => connection.Open());

@@ -134,7 +134,7 @@ namespace Galritec.Framework.DataIntegration
                     {
                         dynamic _newvalue = null;
 
-                        if (pValues.IndexOf(index) == -1)
+                        if (index >= pValues.Count)
                         {
                             if (Type.GetType(_field.toType) == typeof(string))
                                 _newvalue = ' ';
