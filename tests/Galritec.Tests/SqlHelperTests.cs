@@ -22,6 +22,7 @@ namespace Galritec.Tests
 
                 table.Rows.Clear();
                 table.Rows.Add(12, "Lápis", 1.25m);
+                table.Rows.Add(13, null, null);
                 using (var bulk = new SqlBulkCopy(connection) { DestinationTableName = "PRODUTO" })
                     bulk.WriteToServer(table);
 
@@ -32,6 +33,7 @@ namespace Galritec.Tests
                     "select @@trancount; SET FMTONLY ON select * from PRODUTO SET FMTONLY OFF exec ..sp_tablecollations_100 N'.[PRODUTO]'",
                     "insert bulk PRODUTO ([PRODUTO] Int, [DESC_PRODUTO] NVarChar(4000), [PRECO] Decimal(38,2))",
                     "BULK PRODUTO PRODUTO=12, DESC_PRODUTO='Lápis', PRECO=1.25",
+                    "BULK PRODUTO PRODUTO=13, DESC_PRODUTO=NULL, PRECO=NULL",
                 }, sql.Journal());
             }
         }
