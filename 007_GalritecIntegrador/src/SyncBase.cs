@@ -753,7 +753,7 @@ namespace Galritec.Integrador
                                 int DSequence = Convert.ToInt32(_Client.GetParameter("INDEX_IMAGE_SEQUENCIAL")?.Message ?? "0");
                                 var DProduct = _Client.GetParameter("INDEX_IMAGE_PRODUCT")?.Message ?? "";
                                 var DVariation = _Client.GetParameter("INDEX_IMAGE_VARIATION")?.Message ?? "";
-                                var WordsImgs = file.ToString().RemoveSpecialChars().Split(new[] { '@', '$', '%', '¨', '&', '{', '}', '[', ']', '_', '-', '(', ')', '.' }, StringSplitOptions.RemoveEmptyEntries).Where(t => !extensionsReplace.Contains(t, StringComparer.InvariantCultureIgnoreCase)).ToList();
+                                var WordsImgs = file.Name.RemoveSpecialChars().Split(new[] { '@', '$', '%', '¨', '&', '{', '}', '[', ']', '_', '-', '(', ')', '.' }, StringSplitOptions.RemoveEmptyEntries).Where(t => !extensionsReplace.Contains(t, StringComparer.InvariantCultureIgnoreCase)).ToList();
                                 // INDEX_IMAGE_SEQUENCIAL is 1-based; 0 means no sequence token to
                                 // drop. Example: tokens [A, B, C] with value 2 leave [A, C].
                                 if (DSequence > 0)
@@ -770,7 +770,7 @@ namespace Galritec.Integrador
                             else
                             {
                                 // Carregar o codigo do produto e cor/tamanho da imagem.
-                                words = file.ToString().Split(charactereSplit);
+                                words = file.Name.Split(charactereSplit);
                                 // With no separator in the name, the product code is the text
                                 // before the first dot and the variation is empty. Example:
                                 // "12345.jpg" gives product "12345".

@@ -40,10 +40,10 @@ namespace Galritec.Tests
             foreach (var file in Directory.GetFiles(Path.Combine(Source, "Cloud")))
                 File.Copy(file, Path.Combine(Cloud.DataFolder, Path.GetFileName(file)));
 
-            // The engine takes the cloud URL from the appSettings key CloudUrl.
-            var appSettings = ConfigurationManager.AppSettings;
-            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(appSettings, false);
-            appSettings["CloudUrl"] = Cloud.BaseUrl;
+            // The engine takes the cloud URL from the appSettings key CloudUrl: it is added to the
+            // configuration Mono's config system keeps for this process (read once already).
+            var system = typeof(ConfigurationManager).GetProperty("ConfigurationSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            ((Configuration)system.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system)).AppSettings.Settings.Add("CloudUrl", Cloud.BaseUrl);
 
             Images = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "jobs-images-" + Guid.NewGuid().ToString("N"), "send")).Parent.FullName;
             File.WriteAllBytes(Path.Combine(Images, "send", "P001_AZ.png"), new byte[] { 0x89, 0x50, 0x4E, 0x47, 1, 2, 3 });

@@ -18,7 +18,8 @@ namespace Galritec.Tests
 
         [Theory]
         [InlineData("Customer", "Customer.csv", "UPDATE CLIENTES_VAREJO|@ClienteVarejo='MARIA DA SILVA SANTOS'")]
-        [InlineData("Product", "Product.csv Barcode.csv ProductVariation.csv Category1.csv Category2.csv Store.csv StoreTerminal.csv Salesman.csv ProductInventory.csv ProcessImage.csv P001_AZ.png P002_PT.jpeg",
+        [InlineData("Product", "Product.csv Barcode.csv ProductVariation.csv Category1.csv Category2.csv Store.csv StoreTerminal.csv Salesman.csv ProductInventory.csv ProcessImage.csv"
+            + " StoreDailySaleGoal.csv StoreMonthlySaleGoal.csv StoreSalesmanSaleGoal.csv P001_AZ.png P002_PT.jpeg",
             "ALTER PROCEDURE dbo.GalritecSaleGoalUpdate|GalritecInventoryUpdate @StoreCode='102'")]
         [InlineData("Sale", "Sale.csv SaleItem.csv SalePayment.csv SaleItemSalesman.csv SaleCategory.csv", "")]
         [InlineData("Inventory", "ProductSalePrice.csv ProductOriginalPrice.csv ProductCostPrice.csv", "")]
@@ -105,8 +106,10 @@ namespace Galritec.Tests
         [Fact]
         public void The_customer_download_inserts_the_new_customers_with_the_ERP_codes()
         {
+            // No ERP customer: none to upload, and every customer of the package is new.
             var customers = Path.Combine(_Jobs.Sql.DataFolder, "CLIENTES_VAREJO.csv");
-            File.Move(customers, customers + ".bak");
+            var rows = File.ReadAllText(customers);
+            File.WriteAllText(customers, rows.Substring(0, rows.IndexOf('\n') + 1));
             try
             {
                 var (_, sql) = _Jobs.Watch(() => _Jobs.Manual(it => it.UploadCustomer(true)));
@@ -120,7 +123,7 @@ namespace Galritec.Tests
             }
             finally
             {
-                File.Move(customers + ".bak", customers);
+                File.WriteAllText(customers, rows);
             }
         }
     }
