@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;
+using Galritec.Cloud.Model;
 using Galritec.Model;
 
 namespace Galritec.Framework.Message
@@ -73,7 +74,7 @@ namespace Galritec.Framework.Message
         /// The title comes from the sale type, so the default Venda gives "Atendimento";
         /// pSaleStateEnum is accepted but does not affect the result.
         /// </summary>
-        public static MessageBoxResult ShowMessage(string message, MessageBoxImage image = MessageBoxImage.None, MessageBoxButton button = MessageBoxButton.OK, SaleTypeEnum pSaleTypeEnum = SaleTypeEnum.Venda, SaleStateEnum pSaleStateEnum = SaleStateEnum.Finished)
+        public static MessageBoxResult ShowMessage(string message, MessageBoxImage image = MessageBoxImage.None, MessageBoxButton button = MessageBoxButton.OK, SaleTypeEnum pSaleTypeEnum = SaleTypeEnum.Venda, SaleStateEnum pSaleStateEnum = SaleStateEnum.Finalizado)
         {
             return ShowMessage(message, GetSaleTypeMessageDescription(pSaleTypeEnum), image, button, null);
         }
@@ -82,27 +83,27 @@ namespace Galritec.Framework.Message
         /// Picks the fixed "finished" text for the sale type; for any state other than Finished the
         /// message stays empty and an empty box is shown.
         /// </summary>
-        public static MessageBoxResult ShowMessage(MessageBoxImage image = MessageBoxImage.None, MessageBoxButton button = MessageBoxButton.OK, SaleTypeEnum pSaleTypeEnum = SaleTypeEnum.Venda, SaleStateEnum pSaleStateEnum = SaleStateEnum.Finished)
+        public static MessageBoxResult ShowMessage(MessageBoxImage image = MessageBoxImage.None, MessageBoxButton button = MessageBoxButton.OK, SaleTypeEnum pSaleTypeEnum = SaleTypeEnum.Venda, SaleStateEnum pSaleStateEnum = SaleStateEnum.Finalizado)
         {
             string title = GetSaleTypeMessageDescription(pSaleTypeEnum);
             string msg = string.Empty;
 
-            if (pSaleTypeEnum == SaleTypeEnum.Venda && pSaleStateEnum == SaleStateEnum.Finished)
+            if (pSaleTypeEnum == SaleTypeEnum.Venda && pSaleStateEnum == SaleStateEnum.Finalizado)
             {
                 msg = SaleMessageDefaultFinishVenda;
             }
 
-            if (pSaleTypeEnum == SaleTypeEnum.PreVenda && pSaleStateEnum == SaleStateEnum.Finished)
+            if (pSaleTypeEnum == SaleTypeEnum.PreVenda && pSaleStateEnum == SaleStateEnum.Finalizado)
             {
                 msg = SaleMessageDefaultFinishPreVenda;
             }
 
-            if (pSaleTypeEnum == SaleTypeEnum.Troca && pSaleStateEnum == SaleStateEnum.Finished)
+            if (pSaleTypeEnum == SaleTypeEnum.Troca && pSaleStateEnum == SaleStateEnum.Finalizado)
             {
                 msg = SaleMessageDefaultFinishTroca;
             }
 
-            if (pSaleTypeEnum == SaleTypeEnum.Devolucao && pSaleStateEnum == SaleStateEnum.Finished)
+            if (pSaleTypeEnum == SaleTypeEnum.Devolucao && pSaleStateEnum == SaleStateEnum.Finalizado)
             {
                 msg = SaleMessageDefaultFinishDevolucao;
             }
@@ -111,8 +112,8 @@ namespace Galritec.Framework.Message
         }
 
         /// <summary>
-        /// Builds the same titles as GetSaleTypeMessageDescription inline; the window argument is
-        /// not passed on, so the dialog's owner always comes from MainWindow.
+        /// Builds the same titles as GetSaleTypeMessageDescription inline; window becomes the
+        /// dialog's owner.
         /// </summary>
         public static MessageBoxResult ShowMessage(string message, MessageBoxImage image = MessageBoxImage.None, MessageBoxButton button = MessageBoxButton.OK, SaleTypeEnum pSaleTypeEnum = SaleTypeEnum.Venda, Window window = null)
         {
@@ -138,7 +139,7 @@ namespace Galritec.Framework.Message
                 title = "Devolucao";
             }
 
-            return ShowMessage(message, title, image, button);
+            return ShowMessage(message, title, image, button, window);
         }
 
         /// <summary>
@@ -150,9 +151,9 @@ namespace Galritec.Framework.Message
             _Owner = owner;
 
             var window = new WindowMessage();
-            // A new window can never equal MainWindow, so in practice the owner is always the
-            // application's main window (null only if there is none).
-            window.Owner = !window.Equals(System.Windows.Application.Current.MainWindow) ? System.Windows.Application.Current.MainWindow : null;
+            // Without an owner the main window owns the dialog (none when this new window has
+            // itself become the main window, being the application's first).
+            window.Owner = owner ?? (!window.Equals(System.Windows.Application.Current.MainWindow) ? System.Windows.Application.Current.MainWindow : null);
             var viewModel = window.DataContext as WindowMessageViewModel;
 
             try
@@ -197,10 +198,10 @@ namespace Galritec.Framework.Message
         /// Asks for a single value, either free text or a choice from items; returns null or a
         /// default Result if the user backs out, depending on the view model.
         /// </summary>
-        public static RequestData RequestData(string title, string messageValidation, Type valueType = null, object defaultValue = null, ObservableCollection<ItemCombo> items = null, Window owner = null)
+        public static RequestData RequestData(string title, string messageValidation, Type valueType = null, object defaultValue = null, ObservableCollection<SelectItem> items = null, Window owner = null)
         {
             var window = new WindowRequestData();
-            window.Owner = !window.Equals(System.Windows.Application.Current.MainWindow) ? System.Windows.Application.Current.MainWindow : null;
+            window.Owner = owner ?? (!window.Equals(System.Windows.Application.Current.MainWindow) ? System.Windows.Application.Current.MainWindow : null);
             var viewModel = window.DataContext as WindowRequestDataViewModel;
             try
             {
@@ -208,7 +209,7 @@ namespace Galritec.Framework.Message
                 decimal? vldecAcceptValue = 0;
                 if (defaultValue != null)
                 {
-                    // With items present, defaultValue must be an ItemCombo; otherwise the cast
+                    // With items present, defaultValue must be a SelectItem; otherwise the cast
                     // throws and the dialog is never shown.
                     if (items == null)
                     {
@@ -228,7 +229,7 @@ namespace Galritec.Framework.Message
                     }
                     else
                     {
-                        viewModel.SelectedItem = (ItemCombo)defaultValue;
+                        viewModel.SelectedItem = (SelectItem)defaultValue;
                     }
                 }
 
@@ -257,7 +258,7 @@ namespace Galritec.Framework.Message
         public static PaymentRequestDataResult RequestPaymentData(string title, String type, int? precision, int minLength, int maxLength, Window owner = null)
         {
             var window = new WindowPaymentProviderData();
-            window.Owner = !window.Equals(System.Windows.Application.Current.MainWindow) ? System.Windows.Application.Current.MainWindow : null;
+            window.Owner = owner ?? (!window.Equals(System.Windows.Application.Current.MainWindow) ? System.Windows.Application.Current.MainWindow : null);
 
             var viewModel = window.DataContext as WindowPaymentProviderDataViewModel;
 
@@ -289,7 +290,7 @@ namespace Galritec.Framework.Message
         public static PaymentMenuResult RequestPaymentMenu(string title, ObservableCollection<PaymentMenuItem> items, Window owner = null)
         {
             var window = new WindowPaymentProviderMenu();
-            window.Owner = !window.Equals(System.Windows.Application.Current.MainWindow) ? System.Windows.Application.Current.MainWindow : null;
+            window.Owner = owner ?? (!window.Equals(System.Windows.Application.Current.MainWindow) ? System.Windows.Application.Current.MainWindow : null);
 
             var viewModel = window.DataContext as WindowPaymentProviderMenuViewModel;
 
@@ -327,7 +328,7 @@ namespace Galritec.Framework.Message
 
                 window.CloseSelectEmployee += Window_CloseSelectEmployee;
 
-                window.Owner = !window.Equals(System.Windows.Application.Current.MainWindow) ? System.Windows.Application.Current.MainWindow : null;
+                window.Owner = owner ?? (!window.Equals(System.Windows.Application.Current.MainWindow) ? System.Windows.Application.Current.MainWindow : null);
 
                 viewModel = (WindowRequestEmployeeViewModel)window.DataContext;
                 viewModel.GetEmployee(employeeTypeId, employeeId);
@@ -335,8 +336,8 @@ namespace Galritec.Framework.Message
                 window.WindowStartupLocation = WindowStartupLocation.CenterOwner;
                 window.ShowDialog();
 
-                // Cancel sets DialogResult to false, which is the only path that returns null.
-                if (window.DialogResult == false)
+                // Only a confirmed password sets DialogResult to true; any other close returns null.
+                if (window.DialogResult != true)
                 { 
                     return null;
                 }
@@ -344,6 +345,7 @@ namespace Galritec.Framework.Message
             catch (Exception ex)
             {
                 GalritecMessage.ShowMessage(ex.GetCompleteExceptionMessage(false), "Falha ao requistar colaborador", MessageBoxImage.Error, MessageBoxButton.OK);
+                return null;
             }
 
             return viewModel.SelectedItem.SelectedEmployee;

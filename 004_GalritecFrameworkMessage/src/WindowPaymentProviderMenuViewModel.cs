@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Input;
 using System;
 using System.Linq;
+using Galritec.Integrador.Framework;
 namespace Galritec.Framework.Message
 {
     /// <summary>
@@ -117,14 +118,19 @@ namespace Galritec.Framework.Message
             }
             else
             {
-                // A value of 10 or more adds its tens digit to the accumulated number, e.g. 30
-                // then 20 builds "32", accepted only if 32 <= Items.Count.
+                // A value of 10 or more adds its tens digit to the number typed so far (30 adds
+                // "3"), chosen once it is <= Items.Count. Digits only add up, so a number past
+                // Items.Count starts over.
                 _MenuNumber += (pvbytVal / 10).ToString();
 
                 if (byte.Parse(_MenuNumber) <= Items.Count())
                 {
                     this.Result = new PaymentMenuResult { SelectedIndex = byte.Parse(_MenuNumber) };
                     this.Window.DialogResult = true;
+                }
+                else
+                {
+                    _MenuNumber = null;
                 }
             }
         }

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using Galritec.Framework.View;
+using Galritec.Integrador.Framework;
 using Galritec.Model;
 
 namespace Galritec.Framework.Message

@@ -33,18 +33,18 @@ namespace Galritec.Framework.View
 
         #region EligibleCustomerCampaign
         public static readonly DependencyProperty EligibleCustomerCampaignProperty = DependencyProperty.Register(
-            "EligibleCustomerCampaign", typeof(EligibleCustomerCampaignResult), typeof(UCPromotionSaleBox),
-            new PropertyMetadata(default(EligibleCustomerCampaignResult),
+            "EligibleCustomerCampaign", typeof(GalritecDocumentEligibleCampaign), typeof(UCPromotionSaleBox),
+            new PropertyMetadata(default(GalritecDocumentEligibleCampaign),
                 OnSaleTypePropertyChanged));
 
-        public EligibleCustomerCampaignResult EligibleCustomerCampaign
+        public GalritecDocumentEligibleCampaign EligibleCustomerCampaign
         {
-            get { return (EligibleCustomerCampaignResult)GetValue(EligibleCustomerCampaignProperty); }
+            get { return (GalritecDocumentEligibleCampaign)GetValue(EligibleCustomerCampaignProperty); }
             set { SetValue(EligibleCustomerCampaignProperty, value);
                 StartStoryBoard(); }
         }
 
-        private EligibleCustomerCampaignResult _EligibleCustomerCampaign;
+        private GalritecDocumentEligibleCampaign _EligibleCustomerCampaign;
         public static void OnSaleTypePropertyChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
             (sender as UCPromotionSaleBox)._EligibleCustomerCampaign = (sender as UCPromotionSaleBox).EligibleCustomerCampaign;
@@ -83,7 +83,7 @@ namespace Galritec.Framework.View
 
             var sb = this.FindResource("PromotionStory") as System.Windows.Media.Animation.Storyboard;
             var anim = sb.Children[0] as System.Windows.Media.Animation.DoubleAnimationUsingKeyFrames;
-            if (anim == null || anim.KeyFrames == null || anim.KeyFrames.Count == 0)
+            if (anim == null || anim.KeyFrames == null || anim.KeyFrames.Count < 2)
             {
                 return;
             }

@@ -1,5 +1,4 @@
-using System.ComponentModel;
-using System.Runtime.CompilerServices;
+using Galritec.Framework;
 
 namespace Galritec.Model
 {
@@ -7,7 +6,7 @@ namespace Galritec.Model
     /// Base of the API results and requests: the outcome (Result, Message) and a bindable property
     /// store, so the same classes serve the web API and the settings windows.
     /// </summary>
-    public class GalritecApiResult : INotifyPropertyChanged
+    public class GalritecApiResult : BindableBase
     {
         public GalritecApiResult()
         {
@@ -17,8 +16,6 @@ namespace Galritec.Model
         public bool Result { get; set; }
 
         public string Message { get; set; }
-
-        public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
         /// Marks the result as failed. Messages are joined by a line break unless isResetEmpty
@@ -34,23 +31,6 @@ namespace Galritec.Model
         {
             this.Result = true;
             this.Message = msg;
-        }
-
-        protected bool SetProperty<T>(ref T storage, T value, [CallerMemberName] string propertyName = null)
-        {
-            if (Equals(storage, value))
-            {
-                return false;
-            }
-
-            storage = value;
-            this.OnPropertyChanged(propertyName);
-            return true;
-        }
-
-        protected void OnPropertyChanged(string propertyName)
-        {
-            this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }
