@@ -80,7 +80,7 @@ namespace Galritec.Framework.Message
         }
 
         /// <summary>
-        /// Picks the fixed "finished" text for the sale type; for any state other than Finished the
+        /// Picks the fixed "finished" text for the sale type; for any state other than Finalizado the
         /// message stays empty and an empty box is shown.
         /// </summary>
         public static MessageBoxResult ShowMessage(MessageBoxImage image = MessageBoxImage.None, MessageBoxButton button = MessageBoxButton.OK, SaleTypeEnum pSaleTypeEnum = SaleTypeEnum.Venda, SaleStateEnum pSaleStateEnum = SaleStateEnum.Finalizado)
