@@ -2226,9 +2226,9 @@ namespace Galritec.Integrador.Client
 
         private void Scheduler_Error(object sender, UnhandledExceptionEventArgs e)
         {
-            // Shared by the scheduler and SaleUploadCommand, and expects ExceptionObject to be an
-            // Exception.
-            MessageBox.Show(Application.Current.MainWindow, (e.ExceptionObject as Exception).GetCompleteExceptionMessage(), "Atenção", MessageBoxButton.OK, MessageBoxImage.Error);
+            // Shared by the scheduler and SaleUploadCommand. ExceptionObject is an Exception or,
+            // from SyncBase, a plain message string.
+            MessageBox.Show(Application.Current.MainWindow, e.ExceptionObject is Exception lobjException ? lobjException.GetCompleteExceptionMessage() : Convert.ToString(e.ExceptionObject), "Atenção", MessageBoxButton.OK, MessageBoxImage.Error);
         }
 
         private void CloseCommand(object parameter)
@@ -2452,7 +2452,7 @@ namespace Galritec.Integrador.Client
         {
             System.Windows.Forms.FolderBrowserDialog fbd = new System.Windows.Forms.FolderBrowserDialog();
 
-            fbd.SelectedPath = SendImagePath ?? "";
+            fbd.SelectedPath = MoveImagePath ?? "";
 
             if (fbd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
@@ -2462,6 +2462,94 @@ namespace Galritec.Integrador.Client
 
         public void LoadSettings()
         {
+            // Reads back every key SaveSettingsCommand writes; a missing flag reads as false.
+            UploadCustomer = bool.Parse(Settings.Get("Cliente envia") ?? "false");
+            DownloadCustomer = bool.Parse(Settings.Get("Cliente recebe") ?? "false");
+
+            CustomerFrequency = Settings.Get("Cliente frequencia");
+            CustomerFrequencyType = Settings.Get("Cliente frequencia tipo");
+            CustomerStartTime = Settings.Get("Cliente hora inicio");
+
+            UploadProduct = bool.Parse(Settings.Get("Produto envia") ?? "false");
+            UploadStore = bool.Parse(Settings.Get("Loja envia") ?? "false");
+            UploadSalesman = bool.Parse(Settings.Get("Vendedor envia") ?? "false");
+            Category1 = Settings.Get("Produto categoria 1");
+            Category2 = Settings.Get("Produto categoria 2");
+            Category3 = Settings.Get("Produto categoria 3");
+            Category4 = Settings.Get("Produto categoria 4");
+            Category5 = Settings.Get("Produto categoria 5");
+
+            ProductFrequency = Settings.Get("Produto frequencia");
+            ProductFrequencyType = Settings.Get("Produto frequencia tipo");
+            ProductStartTime = Settings.Get("Produto hora inicio");
+
+            UploadSale = bool.Parse(Settings.Get("Venda envia") ?? "false");
+            SaleMonths = byte.Parse(Settings.Get("Venda meses") ?? "0");
+            UpdateSalePoints = bool.Parse(Settings.Get("Venda pontuar") ?? "false");
+
+            SaleFrequency = Settings.Get("Venda frequencia");
+            SaleFrequencyType = Settings.Get("Venda frequencia tipo");
+            SaleStartTime = Settings.Get("Venda hora inicio");
+
+            EcommerceUploadInventory = bool.Parse(Settings.Get("Estoque envia") ?? "false");
+
+            UploadSalePrice = bool.Parse(Settings.Get("Preco venda envia") ?? "false");
+            SalePriceTable = Settings.Get("Preco venda tabela");
+            UploadOriginalPrice = bool.Parse(Settings.Get("Preco original envia") ?? "false");
+            OriginalPriceTable = Settings.Get("Preco original tabela");
+            UploadCostPrice = bool.Parse(Settings.Get("Preco custo envia") ?? "false");
+            CostPriceTable = Settings.Get("Preco custo tabela");
+
+            EcommerceUploadShipping = bool.Parse(Settings.Get("Frete envia") ?? "false");
+
+            InventoryFrequency = Settings.Get("Estoque frequencia");
+            InventoryFrequencyType = Settings.Get("Estoque frequencia tipo");
+            InventoryStartTime = Settings.Get("Estoque hora inicio");
+
+            DownloadProgramBalance = bool.Parse(Settings.Get("Estatistica saldo programa") ?? "false");
+            DownloadProgramStatement = bool.Parse(Settings.Get("Estatistica extrato programa") ?? "false");
+            DownloadCampaignStatement = bool.Parse(Settings.Get("Estatistica extrato campanha") ?? "false");
+            DownloadCampaignEligibility = bool.Parse(Settings.Get("Estatistica clientes elegiveis") ?? "false");
+
+            StatisticsFrequency = Settings.Get("Estatistica frequencia");
+            StatisticsFrequencyType = Settings.Get("Estatistica frequencia tipo");
+            StatisticsStartTime = Settings.Get("Estatistica hora inicio");
+
+            EligibleCampaign = Settings.Get("Estatistica campanha");
+            ActiveCampaignOnly = bool.Parse(Settings.Get("Estatistica campanha ativa") ?? "false");
+
+            EcommerceRequestSync = bool.Parse(Settings.Get("Vitrine sincroniza") ?? "false");
+            EcommerceFrequency = Settings.Get("Vitrine frequencia");
+            EcommerceFrequencyType = Settings.Get("Vitrine frequencia tipo");
+            EcommerceStartTime = Settings.Get("Vitrine hora inicio");
+            EcommerceDownload = bool.Parse(Settings.Get("Vitrine baixa pedido") ?? "false");
+            EcommercePriceTable = Settings.Get("Vitrine tabela");
+
+            EcommerceUploadFrequency = Settings.Get("Vitrine envia frequencia");
+            EcommerceUploadFrequencyType = Settings.Get("Vitrine envia frequencia tipo");
+            EcommerceUploadStartTime = Settings.Get("Vitrine envia hora inicio");
+
+            SendImage = bool.Parse(Settings.Get("Vitrine envia foto") ?? "false");
+            SendImagePath = Settings.Get("Vitrine envia foto caminho");
+            MoveImagePath = Settings.Get("Vitrine envia foto move");
+
+            LocalServer = Settings.Get("Local servidor");
+            LocalUsername = Settings.Get("Local usuario");
+            LocalWindowsAuthentication = bool.Parse(Settings.Get("Local Windows") ?? "false");
+            LocalPassword = Settings.Get("Local senha");
+            LocalDatabase = Settings.Get("Local banco de dados");
+            // "Remoto Url" is not read back: RemoteUrl is computed from Staging.
+            Staging = bool.Parse(Settings.Get("Ambiente de homologação") ?? "false");
+            RemoteUsername = Settings.Get("Remoto usuário");
+            RemotePassword = Settings.Get("Remoto senha");
+            UseProxy = bool.Parse(Settings.Get("Utilizar proxy") ?? "false");
+            ClientId = Settings.Get("Identificador");
+            RunAsService = bool.Parse(Settings.Get("Executar como servico") ?? "false");
+            ServiceUsername = Settings.Get("Servico usuário");
+            ServicePassword = Settings.Get("Servico senha");
+
+            // What was just read is what is stored, so the window starts unchanged.
+            _ParametersChanged = false;
         }
 
         private string GetConnectionString()
