@@ -17,6 +17,9 @@ using File = System.IO.File;
 using MessageBox = System.Windows.MessageBox;
 using Galritec.Integrador.Framework;
 using System.ServiceProcess;
+using Galritec.ServiceClient;
+using Galritec.Shared;
+using Newtonsoft.Json;
 
 namespace Galritec.Integrador.Client
 {
@@ -2256,7 +2259,7 @@ namespace Galritec.Integrador.Client
             {
                 // A new Loyalty instance is used per run. Errors collected in ProcessErrorResult
                 // are shown one per line; thrown exceptions go to the catch below.
-                Loyalty lobjLoyalty = new Loyalty();
+                Loyalty lobjLoyalty = CreateManualRun<Loyalty>();
 
                 lobjLoyalty.UploadCustomer(DownloadCustomer, false);
 
@@ -2281,7 +2284,7 @@ namespace Galritec.Integrador.Client
         {
             try
             {
-                Loyalty lobjLoyalty = new Loyalty();
+                Loyalty lobjLoyalty = CreateManualRun<Loyalty>();
                 List<string> lvCategories = new List<string>()
                 {
                     Category1,
@@ -2324,7 +2327,7 @@ namespace Galritec.Integrador.Client
         {
             try
             {
-                Loyalty lobjLoyalty = new Loyalty();
+                Loyalty lobjLoyalty = CreateManualRun<Loyalty>();
                 // Error events raised by Loyalty during the run are shown through Scheduler_Error,
                 // in addition to the result check below.
                 lobjLoyalty.Error += Scheduler_Error;
@@ -2352,7 +2355,7 @@ namespace Galritec.Integrador.Client
         {
             try
             {
-                Loyalty lobjLoyalty = new Loyalty();
+                Loyalty lobjLoyalty = CreateManualRun<Loyalty>();
 
                 lobjLoyalty.UploadInventory(UploadSalePrice,
                                             SalePriceTable,
@@ -2382,21 +2385,97 @@ namespace Galritec.Integrador.Client
 
         private void StatisticsDownloadCommand(object parameter)
         {
+            try
+            {
+                StatisticsV1 lobjStatistics = CreateManualRun<StatisticsV1>();
+
+                lobjStatistics.DownloadStatistics(DownloadProgramBalance, DownloadProgramStatement, DownloadCampaignStatement, DownloadCampaignEligibility);
+
+                if (lobjStatistics.ProcessErrorResult.IsValid == false)
+                {
+                    string lvMessage = string.Join(Environment.NewLine, lobjStatistics.ProcessErrorResult.Error.Select(it => it.Message));
+
+                    MessageBox.Show(Application.Current.MainWindow, lvMessage, "Erros", MessageBoxButton.OK, MessageBoxImage.Error);
+                }
+                else
+                {
+                    MessageBox.Show(Application.Current.MainWindow, "Fim do processo.", "Atenção", MessageBoxButton.OK, MessageBoxImage.Information);
+                }
+            }
+            catch (Exception E)
+            {
+                MessageBox.Show(Application.Current.MainWindow, E.GetCompleteExceptionMessage(true), "Atenção", MessageBoxButton.OK, MessageBoxImage.Information);
+            }
         }
 
         private void EligibleCampaignDownloadCommand(object parameter)
         {
+            try
+            {
+                StatisticsV1 lobjStatistics = CreateManualRun<StatisticsV1>();
+
+                lobjStatistics.DownloadEligibleCampaign(EligibleCampaign);
+
+                if (lobjStatistics.ProcessErrorResult.IsValid == false)
+                {
+                    string lvMessage = string.Join(Environment.NewLine, lobjStatistics.ProcessErrorResult.Error.Select(it => it.Message));
+
+                    MessageBox.Show(Application.Current.MainWindow, lvMessage, "Erros", MessageBoxButton.OK, MessageBoxImage.Error);
+                }
+                else
+                {
+                    MessageBox.Show(Application.Current.MainWindow, "Fim do processo.", "Atenção", MessageBoxButton.OK, MessageBoxImage.Information);
+                }
+            }
+            catch (Exception E)
+            {
+                MessageBox.Show(Application.Current.MainWindow, E.GetCompleteExceptionMessage(true), "Atenção", MessageBoxButton.OK, MessageBoxImage.Information);
+            }
         }
 
         private void EcommerceSyncCommand(object parameter)
         {
+            try
+            {
+                Ecommerce lobjEcommerce = CreateManualRun<Ecommerce>();
+
+                lobjEcommerce.EcommerceSync(EcommerceRequestSync, EcommerceDownload);
+
+                if (lobjEcommerce.ProcessErrorResult.IsValid == false)
+                {
+                    string lvMessage = string.Join(Environment.NewLine, lobjEcommerce.ProcessErrorResult.Error.Select(it => it.Message));
+
+                    MessageBox.Show(Application.Current.MainWindow, lvMessage, "Erros", MessageBoxButton.OK, MessageBoxImage.Error);
+                }
+                else
+                {
+                    MessageBox.Show(Application.Current.MainWindow, "Fim do processo.", "Atenção", MessageBoxButton.OK, MessageBoxImage.Information);
+                }
+            }
+            catch (Exception E)
+            {
+                MessageBox.Show(Application.Current.MainWindow, E.GetCompleteExceptionMessage(true), "Atenção", MessageBoxButton.OK, MessageBoxImage.Information);
+            }
+        }
+
+        /// <summary>
+        /// Builds the engine worker of a manual run as the scheduled jobs do: for the stored user
+        /// whose client id is this window's identifier, with that user's cloud client. Without
+        /// such a user it gets an empty one (IdUser 0).
+        /// </summary>
+        private T CreateManualRun<T>() where T : SyncBase, new()
+        {
+            DefaultSettings lobjSettings = JsonConvert.DeserializeObject<DefaultSettings>(Settings.Get(RegisterWindowsKeyName._keYNameListByUsers) ?? "{}");
+            ManagerUserModel lobjUser = lobjSettings.ListUserSettings.FirstOrDefault(it => it.ClientToken?.ClientId == ClientId) ?? new ManagerUserModel();
+
+            return new FactoryIntegrator(lobjUser, new GalritecServiceClient(lobjUser.RemoteUrl, lobjUser.ClientToken.RemoteUsername, lobjUser.ClientToken.RemotePassword, lobjUser.ClientToken.ClientId)).CreateNew<T>();
         }
 
         private void EcommerceUploadCommand(object parameter)
         {
             try
             {
-                Loyalty lobjLoyalty = new Loyalty();
+                Loyalty lobjLoyalty = CreateManualRun<Loyalty>();
                 List<string> lvCategories = new List<string>()
                 {
                     Category1,
