@@ -180,7 +180,7 @@ namespace Galritec.Integrador.Config
             {
                 // The modal's settings are written to the settings store before the user is asked
                 // to save.
-                Settings.Set(RegisterWindowsKeyName._keYNameListByUsers, viewModel.DefaultSettings.AsJson(indented: true));
+                Settings.Set(RegisterWindowsKeyName._keYNameListByUsers, viewModel.DefaultSettings.AsJson(ignoreNull: true));
                 MessageBox.Show(App.Current.MainWindow, "As informações não foram salvas antes de aplicar o filtro, por favor salve os dados.", "Atenção", MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }

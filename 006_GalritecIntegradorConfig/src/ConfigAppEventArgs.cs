@@ -44,4 +44,11 @@ namespace Galritec.Integrador.Config
         {
         }
     }
+
+    /// <summary>
+    /// Carries no data; raising the event is the whole signal.
+    /// </summary>
+    public class ConfirmPasswordEventArgs : EventArgs
+    {
+    }
 }

@@ -16,7 +16,7 @@ namespace Galritec.Integrador.Config
         }
         private void BranchTypeConfiguration_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-          
+            (DataContext as BranchTypeConfigurationViewModel)?.LoadLists();
         }
 
         /// <summary>

@@ -35,7 +35,7 @@ namespace Galritec.Integrador.Framework
         /// Lazy single instance without a lock. The first caller's user is kept, later users are
         /// ignored, and two threads racing here can each create an instance.
         /// </summary>
-        public static ILogAppender GetLog(ManagerUserModel user)
+        public static ILogAppender GetLog(ManagerUserModel user = null)
         {
             if (_logger == null)
             {

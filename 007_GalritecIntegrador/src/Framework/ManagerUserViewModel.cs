@@ -67,7 +67,7 @@ namespace Galritec.Integrador.Framework
         /// non-empty value lists store networks from LOJAS_REDE. Null or empty yields an empty
         /// list.
         /// </summary>
-        private List<SelectItem> GetListValuesComboboxByCompanyOrRede(string pOptMultiCompanyValue)
+        public List<SelectItem> GetListValuesComboboxByCompanyOrRede(string pOptMultiCompanyValue)
         {
             List<SelectItem> lstMasterCompanyByOptionChoise = new List<SelectItem>();
             if (string.IsNullOrEmpty(pOptMultiCompanyValue)) return lstMasterCompanyByOptionChoise;
@@ -172,7 +172,7 @@ namespace Galritec.Integrador.Framework
         /// Lists store types with a leading "(Nenhum)" entry whose Value is empty and which starts
         /// out selected. Values are trimmed before they are stored.
         /// </summary>
-        private List<SelectItem> GetListValuesComboboxByStore()
+        public List<SelectItem> GetListValuesComboboxByStore()
         {
             List<SelectItem> lstValue = new List<SelectItem>();
             if (!string.IsNullOrWhiteSpace(LocalServer) && (LocalWindowsAuthentication || (!string.IsNullOrWhiteSpace(LocalUsername) && !string.IsNullOrWhiteSpace(LocalPassword))))

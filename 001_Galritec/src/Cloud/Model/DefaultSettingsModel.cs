@@ -68,8 +68,9 @@ namespace Galritec.Cloud.Model
         /// </summary>
         public void SetDefaultValues(bool isNewUser)
         {
-            // A new user's id is the list count plus one, so it assumes ids run 1..n with no gaps.
-            this.ManagerUserModel.IdUser = isNewUser ? ListUserSettings.Count + 1 : this.ManagerUserModel.IdUser;
+            // A new user's id is one above the highest id in the list, so it stays unique after a
+            // user is removed.
+            this.ManagerUserModel.IdUser = isNewUser ? ListUserSettings.Select(it => it.IdUser).DefaultIfEmpty().Max() + 1 : this.ManagerUserModel.IdUser;
             //CUSTOMER
             this.ManagerUserModel.UploadCustomer = (!isNewUser && this.ManagerUserModel.UploadCustomer);
             this.ManagerUserModel.DownloadCustomer = (!isNewUser && this.ManagerUserModel.DownloadCustomer);

@@ -67,7 +67,7 @@ namespace Galritec.Integrador.Config.Model.VO
 
                     // An ERP day with no Zenratix entry is added here. It falls through to the total
                     // check, which finds nothing in the empty set, so it is not added twice.
-                    if (zenratixSale.IsNullOrEmpty())
+                    if (!zenratixSale.Any())
                     {
                         result.Add(new SaleSyntheticCompareResult { SaleDate = saleErp.SaleDate, StoresCode = saleErp.StoresCode });
                     }

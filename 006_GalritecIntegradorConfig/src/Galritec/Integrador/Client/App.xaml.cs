@@ -40,9 +40,9 @@ namespace Galritec.Integrador.Client
                 catch
                 {
                 }
-                // Shutdown does not return from this method, so the setup check and base.OnStartup
-                // below still run.
+                // Shutdown does not return from this method; the return skips the setup check below.
                 Current.Shutdown();
+                return;
             }
 
             try
