@@ -10,6 +10,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Navigation;
 using Galritec.Cloud.Model;
+using Galritec.Integrador.Client;
 using Galritec.Integrador.Config.View;
 using Galritec.Integrador.Config.ViewModel;
 using Galritec.Integrador.Framework;

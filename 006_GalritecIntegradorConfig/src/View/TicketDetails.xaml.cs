@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using System.Windows;
 using System.Windows.Controls;
-using Galritec.Framework.Core;
 
 namespace Galritec.Integrador.Config.View
 {
