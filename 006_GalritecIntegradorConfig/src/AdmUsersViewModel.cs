@@ -171,7 +171,7 @@ namespace Galritec.Integrador.Config
         private void DeleteUserCommand(object parameter)
         {
             DefaultSettings.ListUserSettings.Remove((ManagerUserModel)parameter);
-            if (parameter == SelectedUser)
+            if (parameter == DefaultSettings.ManagerUserModel)
                 SelectedUser = DefaultSettings.ListUserSettings.FirstOrDefault();
         }
 

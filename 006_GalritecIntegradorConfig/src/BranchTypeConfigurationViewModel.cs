@@ -21,6 +21,7 @@ namespace Galritec.Integrador.Config
         private string _OptMultiCompanyValue;
         private string _TypeMultiCompanyValue;
         private string _TypeStoreValue;
+        private string _ListedOption;
 
         public BranchTypeConfigurationViewModel()
         {
@@ -85,9 +86,14 @@ namespace Galritec.Integrador.Config
 
         /// <summary>
         /// Companies (EMPRESA) or store networks (LOJAS_REDE) for the chosen multi-company option.
+        /// The list is kept while the option is the same, so a repeated selection event does not
+        /// replace it and drop the chosen company.
         /// </summary>
         public void GetListValuesComboboxByCompanyOrRede()
         {
+            if (_ListedOption == OptMultiCompanyValue)
+                return;
+            _ListedOption = OptMultiCompanyValue;
             DefaultSettings.ManagerUserModel.LstTypeMultiCompany = new ObservableCollection<SelectItem>(Lookup().GetListValuesComboboxByCompanyOrRede(OptMultiCompanyValue));
         }
 
