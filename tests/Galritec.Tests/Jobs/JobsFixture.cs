@@ -43,7 +43,9 @@ namespace Galritec.Tests
             // The engine takes the cloud URL from the appSettings key CloudUrl: it is added to the
             // configuration Mono's config system keeps for this process (read once already).
             var system = typeof(ConfigurationManager).GetProperty("ConfigurationSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            ((Configuration)system.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system)).AppSettings.Settings.Add("CloudUrl", Cloud.BaseUrl);
+            var appSettings = ((Configuration)system.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system)).AppSettings.Settings;
+            appSettings.Remove("CloudUrl");
+            appSettings.Add("CloudUrl", Cloud.BaseUrl);
 
             Images = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "jobs-images-" + Guid.NewGuid().ToString("N"), "send")).Parent.FullName;
             File.WriteAllBytes(Path.Combine(Images, "send", "P001_AZ.png"), new byte[] { 0x89, 0x50, 0x4E, 0x47, 1, 2, 3 });
@@ -104,7 +106,8 @@ namespace Galritec.Tests
             _Scheduler.Shutdown(true).Wait();
             Cloud.Dispose();
             Sql.Dispose();
-            Directory.Delete(Images, true);
+            // rm: with MONO_IOMAP, Mono cannot remove the folder named "C:\Galritec\..." that preview makes.
+            System.Diagnostics.Process.Start("rm", $"-rf \"{Images}\"").WaitForExit();
         }
 
         private class Done : JobListenerSupport
