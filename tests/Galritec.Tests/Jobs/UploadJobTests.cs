@@ -17,13 +17,13 @@ namespace Galritec.Tests
         }
 
         [Theory]
-        [InlineData("Customer", "Customer.csv", "UPDATE CLIENTES_VAREJO|@ClienteVarejo='MARIA DA SILVA SANTOS'")]
+        [InlineData("Customer", "Customer.csv", "Customer.csv=\"MARIA DA SILVA\"", "UPDATE CLIENTES_VAREJO|@ClienteVarejo='MARIA DA SILVA SANTOS'")]
         [InlineData("Product", "Product.csv Barcode.csv ProductVariation.csv Category1.csv Category2.csv Store.csv StoreTerminal.csv Salesman.csv ProductInventory.csv ProcessImage.csv"
-            + " StoreDailySaleGoal.csv StoreMonthlySaleGoal.csv StoreSalesmanSaleGoal.csv P001_AZ.png P002_PT.jpeg",
+            + " StoreDailySaleGoal.csv StoreMonthlySaleGoal.csv StoreSalesmanSaleGoal.csv P001_AZ.png P002_PT.jpeg", "ProcessImage.csv=\"P001\",\"AZ.png\"",
             "ALTER PROCEDURE dbo.GalritecSaleGoalUpdate|GalritecInventoryUpdate @StoreCode='102'")]
-        [InlineData("Sale", "Sale.csv SaleItem.csv SalePayment.csv SaleItemSalesman.csv SaleCategory.csv", "")]
-        [InlineData("Inventory", "ProductSalePrice.csv ProductOriginalPrice.csv ProductCostPrice.csv", "")]
-        public void The_job_uploads_the_files_computed_from_the_ERP_rows(string job, string files, string statements)
+        [InlineData("Sale", "Sale.csv SaleItem.csv SalePayment.csv SaleItemSalesman.csv SaleCategory.csv", "SaleItem.csv=\"T0001\",\"1\",\"V01\"", "")]
+        [InlineData("Inventory", "ProductSalePrice.csv ProductOriginalPrice.csv ProductCostPrice.csv", "ProductSalePrice.csv=\"7891000000035\"", "")]
+        public void The_job_uploads_the_files_computed_from_the_ERP_rows(string job, string files, string content, string statements)
         {
             var (uploaded, sql) = _Jobs.Watch(() => _Jobs.RunJob(job));
 
@@ -31,6 +31,7 @@ namespace Galritec.Tests
                 Assert.True(uploaded.Any(it => Path.GetFileName(it) == file && new FileInfo(it).Length > 0), file);
             foreach (var csv in uploaded.Where(it => it.EndsWith(".csv")))
                 Assert.True(File.ReadAllLines(csv).Length > 1, csv);
+            Assert.Contains(content.Split('=')[1], File.ReadAllText(uploaded.First(it => Path.GetFileName(it) == content.Split('=')[0])));
             foreach (var statement in statements.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
                 Assert.Contains(sql, it => it.Contains(statement));
         }
