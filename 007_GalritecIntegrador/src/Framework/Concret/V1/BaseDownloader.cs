@@ -62,9 +62,9 @@ namespace Galritec.Integrador.Framework.Concret.V1
     /// </summary>
     public virtual void Extract(string url, string basePath)
     {
-      DownloadFile(url, _BaseFolder + "Statistics", string.Format("Statistics-{0}.zip", StatsId));
+      DownloadFile(url, basePath + "Statistics", string.Format("Statistics-{0}.zip", StatsId));
 
-      var f = _BaseFolder + "Statistics\\Statistics.json";
+      var f = basePath + "Statistics\\Statistics.json";
       if (!File.Exists(f))
       {
         // enviar email de notificação de exceção => integrador

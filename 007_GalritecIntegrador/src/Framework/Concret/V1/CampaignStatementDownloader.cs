@@ -139,14 +139,9 @@ namespace Galritec.Integrador.Framework.Concret.V1
             }
         }
 
-        /// <summary>
-        /// Besides returning the id, this stores it in query.CampaignStatementId, so the same
-        /// arguments object carries it on to whatever uses the query afterwards.
-        /// </summary>
         public override int SignalizeToDownload(SignalizationArguments query)
         {
             this.StatsId = _client.StartCampaignStatement(query.DateTime, 15);
-            query.CampaignStatementId = this.StatsId;
             return StatsId;
         }
 

@@ -34,12 +34,12 @@ namespace Galritec.Integrador.Framework.Concret.V1
     /// </summary>
     public override void Extract(string url, string basePath)
     {
-      ClearFolder(_BaseFolder + "UploadCustomer");
-      DownloadFile(url, _BaseFolder + "UploadCustomer", string.Format("CustomerDownload-{0}.zip", StatsId));
+      ClearFolder(basePath + "UploadCustomer");
+      DownloadFile(url, basePath + "UploadCustomer", string.Format("CustomerDownload-{0}.zip", StatsId));
 
       // The file name is Statistics.json here too, so the folder, not the file name, is what keeps
       // this download apart from the statistics one.
-      var f = _BaseFolder + "UploadCustomer\\Statistics.json";
+      var f = basePath + "UploadCustomer\\Statistics.json";
       if (!File.Exists(f))
       {
         // enviar email de notificação de exceção => integrador

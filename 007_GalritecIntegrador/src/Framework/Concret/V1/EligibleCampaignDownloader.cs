@@ -58,10 +58,8 @@ namespace Galritec.Integrador.Framework.Concret.V1
 
         using (var command = connection.CreateCommand())
         {
-          // Used only to give the DataTable the destination schema; the one row read is loaded too
-          // and will be written back by the bulk copy unless the table was empty after the
-          // deletes.
-          command.CommandText = "SELECT TOP 1 * FROM GALRITEC_CAMPANHA_ELEGIVEL";
+          // Used only to give the DataTable the destination schema.
+          command.CommandText = "SELECT TOP 0 * FROM GALRITEC_CAMPANHA_ELEGIVEL";
           using (var reader = command.ExecuteReader())
           {
             dt.Load(reader);
