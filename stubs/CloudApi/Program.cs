@@ -268,10 +268,15 @@ namespace CloudApiStandIn
 
         /// <summary>
         /// Zips {operation}.json as Statistics.json into a public blob; StatusStatistics then gives
-        /// its URL, or -1 when the data file is missing.
+        /// its URL, or -1 when the data file is missing. A status for the operation in
+        /// StatusStatistics.json is given instead: -5 (time not allowed) by the start itself, any
+        /// other by StatusStatistics.
         /// </summary>
         private static int StartDownload(string operation)
         {
+            Read<Dictionary<string, int>>("StatusStatistics.json").TryGetValue(operation, out var status);
+            if (status == -5)
+                return status;
             var id = Interlocked.Increment(ref _LastId);
             var file = Path.Combine(_Data, operation + ".json");
             var info = new StatisticsStatusInfo { Status = -1, Message = $"Arquivo {operation}.json não encontrado." };
@@ -290,6 +295,8 @@ namespace CloudApiStandIn
                 }
                 info = new StatisticsStatusInfo { Status = 1, Message = blob.Uri.ToString() };
             }
+            if (status != 0)
+                info = new StatisticsStatusInfo { Status = status, Message = $"Status {status} de {operation} em StatusStatistics.json." };
             lock (_Lock)
                 _Statistics[id] = info;
             return id;

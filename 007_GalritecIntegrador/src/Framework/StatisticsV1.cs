@@ -1,5 +1,6 @@
 using System;
 using Galritec.Integrador.Framework.Concret.V1;
+using Galritec.Model;
 using Quartz;
 
 namespace Galritec.Integrador.Framework
@@ -25,7 +26,13 @@ namespace Galritec.Integrador.Framework
                 manager.AddComponent(new CampaignStatementItemDownloader(ManagerUser, logger, Client));
             }
             if (downloadCampaignEligibility)
+            {
                 manager.AddComponent(new EligibleCampaignDownloader(ManagerUser, logger, Client));
+                // The eligible customers are those of the campaign chosen in the settings.
+                var date = GetStartTime((byte)TenantLoadTypeEnum.Statistics, ManagerUser.ClientToken.ClientId, ClientVersion);
+                if (date.HasValue)
+                    manager.SetArguments(new SignalizationArguments { DateTime = date.Value, CampaignStatementId = int.Parse(ManagerUser.EligibleCampaign.Value) });
+            }
             manager.InitSync();
             manager.GetDataAndLoad();
         }
