@@ -1646,7 +1646,7 @@ namespace Galritec.Integrador.Framework
                                                         command.Parameters.Add(new SqlParameter("@CodigoDesconto", (request.DiscountCoupon ?? "").Trim()));
                                                         command.Parameters.Add(new SqlParameter("@CodigoFilialVenda", SqlDbType.VarChar) { IsNullable = true, Value = !request.Imported ? request.SaleStoreCode : (object)DBNull.Value });
                                                         command.Parameters.Add(new SqlParameter("@TicketVenda", SqlDbType.VarChar) { IsNullable = true, Value = !request.Imported ? request.SaleNumber : (object)DBNull.Value });
-                                                        command.Parameters.Add(new SqlParameter("@Obs", (request.Message ?? "").Trim()));
+                                                        command.Parameters.Add(new SqlParameter("@Obs", (request.Remarks ?? "").Trim()));
                                                         this.SaveLogTracking(@"Fim de executar os parametros");
 
                                                         try

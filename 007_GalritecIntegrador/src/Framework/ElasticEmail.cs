@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Net;
 using System.Net.Mail;
 using System.Reflection;
@@ -69,7 +70,9 @@ namespace Galritec.Integrador.Framework
 
                 // Any failure, including in building the message, ends in the empty catch below.
                 // Callers never see an exception from this method.
-                var result = wb.UploadValues("https://api.elasticemail.com/mailer/send", _values.AsNameValueCollection());
+                // The appSettings key ElasticEmailUrl, when present, is the address instead of the one below.
+                var url = ConfigurationManager.AppSettings["ElasticEmailUrl"];
+                var result = wb.UploadValues(string.IsNullOrEmpty(url) ? "https://api.elasticemail.com/mailer/send" : url, _values.AsNameValueCollection());
             }
             catch { }
         }
