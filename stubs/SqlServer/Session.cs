@@ -307,6 +307,10 @@ namespace Galritec.Stubs.SqlServer
                 case 0xA5: case 0xAD: // VARBINARY, BINARY
                     t.Max = UShort();
                     break;
+                case 0x22: case 0x23: case 0x63: // IMAGE, TEXT, NTEXT: max length, collation (text types)
+                    t.Max = BitConverter.ToInt32(Bytes(4), 0);
+                    Pos += t.Type == 0x22 ? 0 : 5;
+                    break;
                 default:
                     throw new NotSupportedException("SqlServerStandIn: TDS type 0x" + t.Type.ToString("X2"));
             }
@@ -322,6 +326,12 @@ namespace Galritec.Stubs.SqlServer
                 return b == null ? null
                     : t.Type is 0xE7 or 0xEF ? Encoding.Unicode.GetString(b)
                     : t.Type is 0xA7 or 0xAF ? Encoding.GetEncoding(1252).GetString(b) : (object)b;
+            }
+            if (t.Type is 0x22 or 0x23 or 0x63) // length, then the data; -1: NULL
+            {
+                int length = BitConverter.ToInt32(Bytes(4), 0);
+                b = length < 0 ? null : Bytes(length);
+                return b == null ? null : t.Type == 0x63 ? Encoding.Unicode.GetString(b) : t.Type == 0x23 ? Encoding.GetEncoding(1252).GetString(b) : (object)b;
             }
             int n = Byte();
             if (n == 0)
