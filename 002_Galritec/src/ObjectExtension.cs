@@ -367,8 +367,9 @@ namespace Galritec
             value = CheckEmptyValues(value, type);
             // Convert.ChangeType with a null value returns null for reference types. For a
             // value-type target it throws, so null can only be stored in a nullable or reference
-            // property.
-            object objValue = Convert.ChangeType(value, type);
+            // property. A value that already is of the target type (a SqlString into an object
+            // property, say) is set as it is.
+            object objValue = type.IsInstanceOfType(value) ? value : Convert.ChangeType(value, type);
 
             pi.SetValue(source, objValue, null);
         }

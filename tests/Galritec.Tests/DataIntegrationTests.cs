@@ -1,3 +1,4 @@
+using System.Data.SqlClient;
 using System.Linq;
 using Galritec.Framework.DataIntegration;
 using Xunit;
@@ -36,6 +37,22 @@ namespace Galritec.Tests
                     "param=>@Codigo=11", "param=>@Descricao=sem nome", "param=>@Preco=3.00", "exec=>",
                 }, lines);
                 Assert.Equal("Select PRODUTO, DESC_PRODUTO, PRECO from PRODUTOS  ", sql.Journal().Last());
+            }
+        }
+
+        [Fact]
+        public void GetScriptSQLServer_sends_the_metadata_filter_with_the_given_parameter_value()
+        {
+            using (var sql = new SqlServerStandIn())
+            {
+                sql.WriteTable("IntegrationTable", "Id,IntegrationTypeId,NameFrom,TableNameTo,Parameters,isProcedure,Inactive\n1,1,PRODUTOS,TB_PRODUTO,LOJA = @pLoja,False,False\n");
+                sql.WriteTable("IntegrationTableField", "Id,IntegrationTableId,FieldNameFrom,FieldNameTo,TypeFieldTo,ValueDefault,Mask\n1,1,PRODUTO,Codigo,System.Int32,,\n");
+                sql.WriteTable("PRODUTOS", "PRODUTO\n10\n");
+
+                var lines = new StandInIntegration(sql.ConnectionString).GetScriptSQLServer(IntegrationType.ClientStoreSQlite, GenerateScriptTableTemporary.No, new SqlParameter("@pLoja", "01")).ToList();
+
+                Assert.Equal(new[] { "cmt=>INSERT INTO TB_PRODUTO (Codigo) values (10) ", "cmd=>INSERT INTO TB_PRODUTO ( Codigo ) VALUES ( @Codigo ) ;", "param=>@Codigo=10", "exec=>" }, lines);
+                Assert.Equal("sp_executesql 'Select PRODUTO from PRODUTOS  Where LOJA = @pLoja ', '@pLoja varchar(2)', @pLoja='01'", sql.Journal().Last());
             }
         }
     }
