@@ -1826,7 +1826,33 @@ namespace Galritec.Integrador.Client
 
         private List<SelectItem> GetListValuesComboboxByEcommerceGetStore()
         {
-            List<SelectItem> lvList = null;
+            List<SelectItem> lvList = new List<SelectItem>();
+            if (string.IsNullOrWhiteSpace(LocalServer) == false && (LocalWindowsAuthentication == true || (string.IsNullOrWhiteSpace(LocalUsername) == false && string.IsNullOrWhiteSpace(LocalPassword) == false)))
+            {
+                using (SqlConnection ldbConnection = new SqlConnection(GetConnectionString()))
+                {
+                    ldbConnection.OpenConnection();
+                    using (SqlCommand ldbCommand = ldbConnection.CreateCommand())
+                    {
+                        ldbCommand.CommandTimeout = 60;
+
+                        ldbCommand.CommandText = " Select  [Value] = CODIGO_FILIAL, [Display] = CODIGO_FILIAL + ' - ' + FILIAL From LOJAS_VAREJO(NOLOCK) Order by FILIAL Asc";
+                        DataTable ldtTable = new DataTable();
+
+                        ldtTable.Load(ldbCommand.ExecuteReader());
+
+                        foreach (DataRow ldrRow in ldtTable.Rows)
+                        {
+                            string lvValue = ldrRow["Value"].ToString();
+                            string lvDisplay = $"{lvValue.Trim()} - {ldrRow["Display"].ToString().TrimStart()}";
+
+                            lvList.Add(new SelectItem() { Value = lvValue, Display = lvDisplay });
+                        }
+                    }
+
+                    ldbConnection.Close();
+                }
+            }
 
             return lvList;
         }
@@ -2162,7 +2188,9 @@ namespace Galritec.Integrador.Client
                 Settings.Set("Servico usuário", ServiceUsername ?? "");
                 Settings.Set("Servico senha", ServicePassword ?? "");
 
-                this.AsJson();
+                // The engine (SchedulerManager, the jobs and the manual runs) reads its users from
+                // this key only: the window's user is its one user.
+                Settings.Set(RegisterWindowsKeyName._keYNameListByUsers, new DefaultSettings() { RunAsService = RunAsService, ListUserSettings = { GetManagerUser() } }.AsJson(ignoreNull: true));
             }
             catch (Exception E)
             {
@@ -2459,14 +2487,12 @@ namespace Galritec.Integrador.Client
         }
 
         /// <summary>
-        /// Builds the engine worker of a manual run as the scheduled jobs do: for the stored user
-        /// whose client id is this window's identifier, with that user's cloud client. Without
-        /// such a user it gets an empty one (IdUser 0).
+        /// Builds the engine worker of a manual run as the scheduled jobs do: for the window's
+        /// user, with that user's cloud client.
         /// </summary>
         private T CreateManualRun<T>() where T : SyncBase, new()
         {
-            DefaultSettings lobjSettings = JsonConvert.DeserializeObject<DefaultSettings>(Settings.Get(RegisterWindowsKeyName._keYNameListByUsers) ?? "{}");
-            ManagerUserModel lobjUser = lobjSettings.ListUserSettings.FirstOrDefault(it => it.ClientToken?.ClientId == ClientId) ?? new ManagerUserModel();
+            ManagerUserModel lobjUser = GetManagerUser();
 
             return new FactoryIntegrator(lobjUser, new GalritecServiceClient(lobjUser.RemoteUrl, lobjUser.ClientToken.RemoteUsername, lobjUser.ClientToken.RemotePassword, lobjUser.ClientToken.ClientId)).CreateNew<T>();
         }
@@ -2627,8 +2653,157 @@ namespace Galritec.Integrador.Client
             ServiceUsername = Settings.Get("Servico usuário");
             ServicePassword = Settings.Get("Servico senha");
 
+            // The Multi empresa lists are read from the ERP database.
+            LstOptMultiCompany = new DefaultSettingsModel().LstOptMultiCompany.ToList();
+            LstOptTypeStore = GetListValuesComboboxByStore();
+            LstOptEcommerceStore = GetListValuesComboboxByEcommerceGetStore();
+            LstOptEcommerceTypeSale = GetListValuesComboboxByEcommerceTypeSale();
+            LstOptEcommerceTypeOperationSale = GetListValuesComboboxByEcommerceTypeOperationSale();
+
+            // Their selections and the Conecta fields have no key of their own: they are read back
+            // from the user that SaveSettingsCommand writes. An empty company option was never
+            // chosen, and its setter would take it for multi-company.
+            ManagerUserModel lobjUser = JsonConvert.DeserializeObject<DefaultSettings>(Settings.Get(RegisterWindowsKeyName._keYNameListByUsers) ?? "{}").ListUserSettings.FirstOrDefault(it => it.IdUser == 1);
+            if (lobjUser != null)
+            {
+                if (string.IsNullOrEmpty(lobjUser.LstMultiCompanySelectValue.Value) == false)
+                {
+                    OptMultiCompanySelectValue = lobjUser.LstMultiCompanySelectValue.Value;
+                }
+                LstTypeMultiCompanySelectValue = lobjUser.LstTypeMultiCompanySelectValue.Value;
+                IsCompanyByProduct = lobjUser.IsCompanyByProduct;
+                IsTypeStore = lobjUser.IsTypeStore;
+                LstOptTypeStoreSelectValue = lobjUser.LstOptTypeStoreSelectValue.Value;
+                LstOptEcommerceStoreSelectValue = lobjUser.LstOptEcommerceStoreSelectValue;
+                LstOptEcommerceEmployeeDefaultSelectValue = lobjUser.LstOptEcommerceEmployeeDefaultSelectValue;
+                LstOptEcommerceTypeSaleSelectValue = lobjUser.LstOptEcommerceTypeSaleSelectValue;
+                LstOptEcommerceTypeOperationSaleSelectValue = lobjUser.LstOptEcommerceTypeOperationSaleSelectValue;
+
+                UploadCustomerConecta = lobjUser.UploadCustomerConecta;
+                UploadSaleConecta = lobjUser.UploadSaleConecta;
+                UploadFiscalConecta = lobjUser.UploadFiscalConecta;
+                UploadStockConecta = lobjUser.UploadStockConecta;
+                UploadFrequencyConecta = lobjUser.UploadFrequencyConecta;
+                UploadFrequencyTypeConecta = lobjUser.UploadFrequencyTypeConecta;
+                UploadStartTimeConecta = lobjUser.UploadStartTimeConecta;
+                DownloadCustomerConecta = lobjUser.DownloadCustomerConecta;
+                DownloadSaleConecta = lobjUser.DownloadSaleConecta;
+                DownloadFiscalConecta = lobjUser.DownloadFiscalConecta;
+                DownloadStockConecta = lobjUser.DownloadStockConecta;
+                DownloadFrequencyConecta = lobjUser.DownloadFrequencyConecta;
+                DownloadFrequencyTypeConecta = lobjUser.DownloadFrequencyTypeConecta;
+                DownloadStartTimeConecta = lobjUser.DownloadStartTimeConecta;
+            }
+
             // What was just read is what is stored, so the window starts unchanged.
             _ParametersChanged = false;
+        }
+
+        /// <summary>
+        /// The window's user (IdUser 1) as the engine reads it: the ERP connection, the cloud
+        /// login and every job setting of this window. A null text the model cannot take is
+        /// given as "".
+        /// </summary>
+        private ManagerUserModel GetManagerUser()
+        {
+            return new ManagerUserModel()
+            {
+                IdUser = 1,
+                LocalServer = LocalServer ?? "",
+                LocalUsername = LocalUsername ?? "",
+                LocalWindowsAuthentication = LocalWindowsAuthentication,
+                LocalPassword = LocalPassword,
+                LocalDatabase = LocalDatabase ?? "",
+                ClientToken = new ClientConnectionToken() { RemoteUsername = RemoteUsername ?? "", RemotePassword = RemotePassword, ClientId = ClientId },
+                Staging = Staging,
+                UseProxy = UseProxy,
+
+                UploadCustomer = UploadCustomer,
+                DownloadCustomer = DownloadCustomer,
+                CustomerFrequency = CustomerFrequency,
+                CustomerFrequencyType = CustomerFrequencyType,
+                CustomerStartTime = CustomerStartTime,
+
+                UploadProduct = UploadProduct,
+                UploadStore = UploadStore,
+                UploadSalesman = UploadSalesman,
+                Category1 = Category1,
+                Category2 = Category2,
+                Category3 = Category3,
+                Category4 = Category4,
+                Category5 = Category5,
+                ProductFrequency = ProductFrequency,
+                ProductFrequencyType = ProductFrequencyType,
+                ProductStartTime = ProductStartTime,
+
+                UploadSale = UploadSale,
+                SaleMonths = SaleMonths,
+                UpdateSalePoints = UpdateSalePoints,
+                SaleFrequency = SaleFrequency,
+                SaleFrequencyType = SaleFrequencyType,
+                SaleStartTime = SaleStartTime,
+
+                EcommerceUploadInventory = EcommerceUploadInventory,
+                EcommerceUploadShipping = EcommerceUploadShipping,
+                UploadSalePrice = UploadSalePrice,
+                SalePriceTable = new SelectItem() { Value = SalePriceTable },
+                UploadOriginalPrice = UploadOriginalPrice,
+                OriginalPriceTable = new SelectItem() { Value = OriginalPriceTable },
+                UploadCostPrice = UploadCostPrice,
+                CostPriceTable = new SelectItem() { Value = CostPriceTable },
+                InventoryFrequency = InventoryFrequency,
+                InventoryFrequencyType = InventoryFrequencyType,
+                InventoryStartTime = InventoryStartTime,
+
+                DownloadProgramBalance = DownloadProgramBalance,
+                DownloadProgramStatement = DownloadProgramStatement,
+                DownloadCampaignStatement = DownloadCampaignStatement,
+                DownloadCampaignEligibility = DownloadCampaignEligibility,
+                StatisticsFrequency = StatisticsFrequency,
+                StatisticsFrequencyType = StatisticsFrequencyType,
+                StatisticsStartTime = StatisticsStartTime,
+                EligibleCampaign = new SelectItem() { Value = EligibleCampaign },
+                ActiveCampaignOnly = ActiveCampaignOnly,
+
+                EcommerceRequestSync = EcommerceRequestSync,
+                EcommerceDownload = EcommerceDownload,
+                EcommerceFrequency = EcommerceFrequency,
+                EcommerceFrequencyType = EcommerceFrequencyType,
+                EcommerceStartTime = EcommerceStartTime,
+                EcommercePriceTable = new SelectItem() { Value = EcommercePriceTable },
+                EcommerceUploadFrequency = EcommerceUploadFrequency,
+                EcommerceUploadFrequencyType = EcommerceUploadFrequencyType,
+                EcommerceUploadStartTime = EcommerceUploadStartTime,
+                SendImage = SendImage,
+                SendImagePath = SendImagePath,
+                MoveImagePath = MoveImagePath,
+
+                UploadCustomerConecta = UploadCustomerConecta,
+                UploadSaleConecta = UploadSaleConecta,
+                UploadFiscalConecta = UploadFiscalConecta,
+                UploadStockConecta = UploadStockConecta,
+                UploadFrequencyConecta = UploadFrequencyConecta,
+                UploadFrequencyTypeConecta = UploadFrequencyTypeConecta,
+                UploadStartTimeConecta = UploadStartTimeConecta,
+                DownloadCustomerConecta = DownloadCustomerConecta,
+                DownloadSaleConecta = DownloadSaleConecta,
+                DownloadFiscalConecta = DownloadFiscalConecta,
+                DownloadStockConecta = DownloadStockConecta,
+                DownloadFrequencyConecta = DownloadFrequencyConecta,
+                DownloadFrequencyTypeConecta = DownloadFrequencyTypeConecta,
+                DownloadStartTimeConecta = DownloadStartTimeConecta,
+
+                IsMultiCompany = IsMultiCompany,
+                LstMultiCompanySelectValue = new SelectItem() { Value = OptMultiCompanySelectValue },
+                LstTypeMultiCompanySelectValue = new SelectItem() { Value = LstTypeMultiCompanySelectValue },
+                IsCompanyByProduct = IsCompanyByProduct,
+                IsTypeStore = IsTypeStore,
+                LstOptTypeStoreSelectValue = new SelectItem() { Value = LstOptTypeStoreSelectValue },
+                LstOptEcommerceStoreSelectValue = LstOptEcommerceStoreSelectValue,
+                LstOptEcommerceTypeSaleSelectValue = LstOptEcommerceTypeSaleSelectValue,
+                LstOptEcommerceTypeOperationSaleSelectValue = LstOptEcommerceTypeOperationSaleSelectValue,
+                LstOptEcommerceEmployeeDefaultSelectValue = LstOptEcommerceEmployeeDefaultSelectValue
+            };
         }
 
         private string GetConnectionString()
