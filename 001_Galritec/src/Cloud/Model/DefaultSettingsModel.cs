@@ -211,8 +211,8 @@ namespace Galritec.Cloud.Model
             set
             {
                 // All whitespace is removed, not just trimmed, so "my server" becomes "myserver".
-                // Assigning null throws, because Where runs on the value.
-                value = new string(value.Where(c => !Char.IsWhiteSpace(c)).ToArray());
+                // A null value is kept as null.
+                value = value == null ? null : new string(value.Where(c => !Char.IsWhiteSpace(c)).ToArray());
                 SetProperty(ref _LocalServer, value);
             }
         }
@@ -221,7 +221,7 @@ namespace Galritec.Cloud.Model
             get { return _LocalUsername; }
             set
             {
-                value = new string(value.Where(c => !Char.IsWhiteSpace(c)).ToArray());
+                value = value == null ? null : new string(value.Where(c => !Char.IsWhiteSpace(c)).ToArray());
                 SetProperty(ref _LocalUsername, value);
             }
         }
@@ -244,7 +244,7 @@ namespace Galritec.Cloud.Model
             get { return _LocalDatabase; }
             set
             {
-                value = new string(value.Where(c => !Char.IsWhiteSpace(c)).ToArray());
+                value = value == null ? null : new string(value.Where(c => !Char.IsWhiteSpace(c)).ToArray());
                 SetProperty(ref _LocalDatabase, value);
             }
         }

@@ -498,7 +498,7 @@ namespace Galritec.Cloud.Model {
 			set {
 				// All whitespace is removed, including inside the text. For example, " my srv " is
 				// stored as "mysrv".
-				value = string.Concat(value.Where((char c) => !char.IsWhiteSpace(c)));
+				value = value == null ? null : string.Concat(value.Where((char c) => !char.IsWhiteSpace(c)));
 				SetProperty(ref _LocalServer, value);
 			}
 		}
@@ -509,7 +509,7 @@ namespace Galritec.Cloud.Model {
 				return _LocalUsername;
 			}
 			set {
-				value = string.Concat(value.Where((char c) => !char.IsWhiteSpace(c)));
+				value = value == null ? null : string.Concat(value.Where((char c) => !char.IsWhiteSpace(c)));
 				SetProperty(ref _LocalUsername, value);
 			}
 		}
@@ -542,7 +542,7 @@ namespace Galritec.Cloud.Model {
 			set {
 				// Only the ends are trimmed here, so spaces inside a database name are kept. This
 				// differs from LocalServer and LocalUsername.
-				value = value.Trim();
+				value = value?.Trim();
 				SetProperty(ref _LocalDatabase, value);
 			}
 		}
