@@ -20,7 +20,7 @@ namespace Galritec.Model
         /// </summary>
         public CreditTransactionRequest()
         {
-            HaveStore = StoreCode.IsNullOrEmpty();
+            HaveStore = !StoreCode.IsNullOrEmpty();
         }
 
         public bool AutoApproved { get; set; }
