@@ -171,10 +171,10 @@ namespace Galritec.Model
         private List<CustomerProgram> _CustomerPrograms;
         public List<CustomerProgram> CustomerPrograms
         {
-            // A null backing list is never returned; the getter hands back a fresh empty list each
-            // time instead. Items added to that empty list are lost, so assign the property before
-            // adding.
-            get { return _CustomerPrograms == null ? new List<CustomerProgram>() : _CustomerPrograms; }
+            // A null backing list is never returned; the getter creates and stores an empty list on
+            // first access instead. Items added to that list are kept, so the property need not be
+            // assigned before adding.
+            get { return _CustomerPrograms ?? (_CustomerPrograms = new List<CustomerProgram>()); }
             set { _CustomerPrograms = value; }
         }
 
