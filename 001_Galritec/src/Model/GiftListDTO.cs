@@ -9,7 +9,7 @@ namespace Galritec.Model
     /// Gift list data. Each setter stores the value and raises PropertyChanged only when it differs
     /// from the current one, so assigning the same value twice notifies once.
     /// </summary>
-    public class GiftListDTO
+    public class GiftListDTO : INotifyPropertyChanged
     {
         /// <summary>
         /// NonSerialized keeps this holder out of field-based serialization of the object.

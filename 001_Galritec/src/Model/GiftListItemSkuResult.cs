@@ -7,7 +7,7 @@ namespace Galritec.Model
     /// <summary>
     /// Item entry of a gift list, with the same change-checked setters as GiftListDTO.
     /// </summary>
-    public class GiftListItemSkuResult
+    public class GiftListItemSkuResult : INotifyPropertyChanged
     {
         [System.NonSerialized]
         private ExtensionDataObject extensionDataField;

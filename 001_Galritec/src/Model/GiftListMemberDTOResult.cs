@@ -8,7 +8,7 @@ namespace Galritec.Model
     /// Gift list member. Unlike the other gift list types, it derives from GalritecApiResult and
     /// fixes its member order explicitly.
     /// </summary>
-    public class GiftListMemberDTOResult : GalritecApiResult
+    public class GiftListMemberDTOResult : GalritecApiResult, INotifyPropertyChanged
     {
         /// <summary>
         /// NonSerialized keeps the extension data holder out of field serialization.
