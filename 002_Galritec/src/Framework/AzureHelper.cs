@@ -190,11 +190,15 @@ namespace Galritec.Framework
             catch (Exception exc)
             {
                 // Only a 404 from a missing queue leads to a create and one retry. Any other
-                // failure is dropped silently, so the message may never be sent.
+                // failure is passed on to the caller.
                 if ((exc.InnerException as WebException)?.Response is HttpWebResponse response && response.StatusCode == HttpStatusCode.NotFound)
                 {
                     queue.CreateIfNotExists();
                     queue.AddMessage(message, timeToLive, messageDelay);
+                }
+                else
+                {
+                    throw;
                 }
             }
         }
