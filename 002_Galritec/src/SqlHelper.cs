@@ -242,7 +242,7 @@ namespace Galritec
                                 // Column 2 marks a nullable parameter. A blank value then maps to
                                 // a per-DataType default instead of being converted; an unlisted
                                 // DataType leaves result null.
-                                if (sqlReader.GetBoolean(2) && string.IsNullOrWhiteSpace(sqlReader.GetString(0)))
+                                if (sqlReader.GetBoolean(2) && (sqlReader.IsDBNull(0) || string.IsNullOrWhiteSpace(sqlReader.GetString(0))))
                                 {
                                     switch (sqlReader.GetInt32(1))
                                     {
@@ -266,7 +266,7 @@ namespace Galritec
                                 {
                                     // DataType 3 is boolean and is true only when the text equals
                                     // "SIM" in any case. Any other text gives false.
-                                    result = (T)Convert.ChangeType((sqlReader.GetString(0).ToUpper() == "SIM"), typeof(T), usCulture);
+                                    result = (T)Convert.ChangeType((sqlReader.GetString(0).ToUpper() == "SIM"), tType, usCulture);
                                 }
                                 else
                                 {
@@ -350,6 +350,8 @@ namespace Galritec
                     return (T)result;
                 }
 
+                var tType = (Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T));
+
                 using (var sqlConn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["DefaultConnectionReadOnly"].ConnectionString))
                 {
                     OpenConnection(sqlConn);
@@ -371,11 +373,11 @@ namespace Galritec
                                         {
                                             // For system parameters DataType 3 is true only when
                                             // the text is exactly "1".
-                                            result = (T)Convert.ChangeType((sqlReader.GetString(0).ToUpper() == "1"), typeof(T), usCulture);
+                                            result = (T)Convert.ChangeType((sqlReader.GetString(0).ToUpper() == "1"), tType, usCulture);
                                         }
                                         else
                                         {
-                                            result = (T)Convert.ChangeType(sqlReader.GetString(0), typeof(T), usCulture);
+                                            result = (T)Convert.ChangeType(sqlReader.GetString(0), tType, usCulture);
                                         }
                                     }
                                 }
@@ -395,7 +397,7 @@ namespace Galritec
 
                     // Throws when result is null and T is a non-nullable value type other than
                     // bool, e.g. an empty value read as int.
-                    result = (T)Convert.ChangeType(result, typeof(T), usCulture);
+                    result = (T)Convert.ChangeType(result, result != null ? tType : typeof(T), usCulture);
 
                     if (result is string)
                     {
