@@ -313,8 +313,9 @@ namespace Galritec.Framework.DataIntegration
                         _reader1 = connection.ExecuteDataReader(_commandTimeout, commandText, commandType, parameters.ToArray());
                         tbDataResult.Load(_reader1);
                     }
-                    catch
+                    catch (Exception e)
                     {
+                        ListError.Add(string.Format("Falha ao consultar tabela de origem: {0} Para:{1} {2} {3}", line["NameFrom"].ToString(), line["TableNameTo"].ToString(), e.Message, Environment.NewLine));
                         continue;
                     }
 
@@ -369,6 +370,8 @@ namespace Galritec.Framework.DataIntegration
                                     catch (Exception e)
                                     {
                                         var ttt = e.Message;
+                                        lstFieldsValuesTo.Add(string.Format("{0}", "Null"));
+                                        ListError.Add(string.Format("Falha ao converter campo: {0} De tabela : {1} {2} {3}", _field.fromField, line["NameFrom"].ToString(), ttt, Environment.NewLine));
                                     }
 
 
@@ -743,6 +746,7 @@ namespace Galritec.Framework.DataIntegration
                         {
                             if (string.IsNullOrEmpty(_comment))
                                 _comment = "Comando não definido";
+                            throw;
                         }
 
                     }
@@ -847,6 +851,7 @@ namespace Galritec.Framework.DataIntegration
                             {
                                 if (string.IsNullOrEmpty(_comment))
                                     _comment = "Comando não definido";
+                                throw;
                             }
 
                         }

@@ -91,5 +91,32 @@ namespace Galritec.Tests
                 Assert.Equal("1:Ana,2:NULL", command.ExecuteScalar());
             }
         }
+
+        [Fact]
+        public void ExecuteCommandSQLFile_rolls_back_and_reports_the_comment_of_a_failing_command()
+        {
+            string script = Path.GetTempFileName();
+            File.WriteAllLines(script, new[]
+            {
+                "cmd=>INSERT INTO Customer (Code) VALUES ('1')",
+                "exec=>",
+                "cmt=>INSERT INTO Sale values ('2')",
+                "cmd=>INSERT INTO Sale (Code) VALUES ('2')",
+                "exec=>",
+            });
+
+            using (var connection = new SqliteConnection("Data Source=:memory:"))
+            {
+                connection.Open();
+                var command = connection.CreateCommand();
+                command.CommandText = "CREATE TABLE Customer (Code TEXT)";
+                command.ExecuteNonQuery();
+
+                Assert.Equal("cmt=>INSERT INTO Sale values ('2')", Assert.Throws<Exception>(() => new DataIntegration().ExecuteCommandSQLFile(connection, true, script)).Message);
+
+                command.CommandText = "SELECT count(*) FROM Customer";
+                Assert.Equal(0L, command.ExecuteScalar());
+            }
+        }
     }
 }
