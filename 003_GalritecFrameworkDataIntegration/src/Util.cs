@@ -91,6 +91,7 @@ namespace Galritec.Framework.DataIntegration
                 catch (Exception exc)
                 {
                     var cu = exc.Message;
+                    return false;
                 }
                 return true;
             }
