@@ -119,18 +119,20 @@ namespace Galritec.Framework.Message
             else
             {
                 // A value of 10 or more adds its tens digit to the number typed so far (30 adds
-                // "3"), chosen once it is <= Items.Count. Digits only add up, so a number past
-                // Items.Count starts over.
+                // "3"), chosen once it is <= Items.Count and no further digit could still fit.
+                // Digits only add up, so a number past Items.Count starts over.
                 _MenuNumber += (pvbytVal / 10).ToString();
 
-                if (byte.Parse(_MenuNumber) <= Items.Count())
+                var pvintNum = int.Parse(_MenuNumber);
+
+                if (pvintNum > Items.Count())
+                {
+                    _MenuNumber = null;
+                }
+                else if (pvintNum * 10 > Items.Count())
                 {
                     this.Result = new PaymentMenuResult { SelectedIndex = byte.Parse(_MenuNumber) };
                     this.Window.DialogResult = true;
-                }
-                else
-                {
-                    _MenuNumber = null;
                 }
             }
         }
