@@ -191,6 +191,8 @@ namespace Galritec.Integrador.Framework.Concret
             {
                 using (SqlCommand command = connection.CreateCommand())
                 {
+                    command.CommandText = @"SELECT OBJECT_ID('MATERIAIS_COMPOSICAO')";
+                    string compositionColumn = command.ExecuteScalar() == DBNull.Value ? "NULL" : "B.DESC_COMPOSICAO";
                     command.CommandText = @"SELECT id FROM syscolumns WHERE id = OBJECT_ID('PRODUTOS') AND name = 'TITULO_B2C'";
                     if (command.ExecuteScalar() != null)
                         ecommerceColumns += ", A.TITULO_B2C AS EcommerceTitle";
@@ -199,9 +201,9 @@ namespace Galritec.Integrador.Framework.Concret
                         ecommerceColumns += ", A.DATA_PUBLICACAO_B2C AS EcommerceReleaseDate";
                     command.CommandText = @"SELECT id FROM syscolumns WHERE id = OBJECT_ID('PRODUTOS') AND name = 'DESCRICAO_B2C'";
                     if (command.ExecuteScalar() != null)
-                        ecommerceColumns += ", RTRIM(ISNULL(A.DESCRICAO_B2C, B.DESC_COMPOSICAO)) AS EcommerceDescription";
+                        ecommerceColumns += $", RTRIM(ISNULL(A.DESCRICAO_B2C, {compositionColumn})) AS EcommerceDescription";
                     else
-                        ecommerceColumns += ", RTRIM(B.DESC_COMPOSICAO) AS EcommerceDescription";
+                        ecommerceColumns += $", RTRIM({compositionColumn}) AS EcommerceDescription";
                     command.CommandText = @"SELECT id FROM syscolumns WHERE id = OBJECT_ID('PRODUTOS') AND name = 'TAGS'";
                     if (command.ExecuteScalar() != null)
                         ecommerceColumns += ", A.TAGS AS EcommerceMetaTag";
