@@ -84,7 +84,7 @@ namespace Galritec.Integrador.Framework.Concret
                             B.CODIGO_FILIAL AS StoreCode, {(colunaIdIntegracaoZenratixExists ? "RTRIM(ISNULL(B.ID_INTEGRACAO_ZENRATIX, B.TICKET)) + '-D' AS SaleNumber, " : "RTRIM(B.TICKET) + '-D' AS SaleNumber, ")}
                             CASE C.TIPO_PGTO WHEN 'D' THEN 1 WHEN 'C' THEN 2 WHEN 'P' THEN 2 WHEN 'A' THEN 3 WHEN 'B' THEN 3 WHEN 'E' THEN 3 WHEN 'I' THEN 3 WHEN 'K' THEN 3 WHEN 'X' THEN 4 WHEN '&' THEN 5 WHEN '@' THEN 5 WHEN 'F' THEN 27 ELSE 7 END AS PaymentType, 
                             B.DATA_VENDA AS Date, 
-                            B.VALOR_TROCA AS Value, 
+                            ISNULL(B.VALOR_TROCA * C.VALOR / NULLIF((SELECT SUM(X.VALOR) FROM LOJA_VENDA_PARCELAS X WHERE X.CODIGO_FILIAL = C.CODIGO_FILIAL AND X.TERMINAL = C.TERMINAL AND X.LANCAMENTO_CAIXA = C.LANCAMENTO_CAIXA), 0), B.VALOR_TROCA) AS Value, 
                             B.DATA_VENDA AS SaleDate,
                             C.TIPO_PGTO AS SourcePaymentCode,
                             B.TERMINAL AS TerminalCode, 
