@@ -67,6 +67,7 @@ namespace Galritec.Integrador.Framework.Concret.V1
       {
         // enviar email de notificação de exceção => integrador
         ElasticEmail.SendMessage(Settings.Get("Remoto usuário"), "Exceção na sincronização DownloadStatistics", "Statistics.json not found ", bool.Parse(Settings.Get("Utilizar proxy") ?? "false"));
+        _list = new List<T>();
         return;
       }
 

@@ -43,8 +43,7 @@ namespace Galritec.Integrador.Framework.Concret.V1
       {
         // enviar email de notificação de exceção => integrador
         ElasticEmail.SendMessage(Settings.Get("Remoto usuário"), "Exceção na sincronização UploadCustomer", "Statistics.json not found ", bool.Parse(Settings.Get("Utilizar proxy") ?? "false"));
-        // On a missing file _list is left as it was, so a later Load sees either the previous list
-        // or null and must be judged with that in mind.
+        _list = new List<CustomerUpdateInfo>();
         return;
       }
 
