@@ -99,8 +99,8 @@ namespace Galritec.Integrador.Framework.Concret.V1
                         command.Parameters[1].Value = item.SaleNumber;
                         command.Parameters[2].Value = item.SaleDateTime;
                         command.Parameters[3].Value = item.CampaignId;
-                        command.Parameters[4].Value = item.CampaignName;
-                        command.Parameters[5].Value = item.Nsu;
+                        command.Parameters[4].Value = (object)item.CampaignName ?? DBNull.Value;
+                        command.Parameters[5].Value = (object)item.Nsu ?? DBNull.Value;
                         command.Parameters[6].Value = item.AdditionalPoints;
                         command.Parameters[7].Value = item.DiscountValue;
 

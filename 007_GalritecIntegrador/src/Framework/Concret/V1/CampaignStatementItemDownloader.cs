@@ -156,7 +156,7 @@ namespace Galritec.Integrador.Framework.Concret.V1
                         }
                         try
                         {
-                            command.Parameters[5].Value = item.CampaignName;
+                            command.Parameters[5].Value = (object)item.CampaignName ?? DBNull.Value;
                         }
                         catch (Exception err)
                         {
@@ -164,7 +164,7 @@ namespace Galritec.Integrador.Framework.Concret.V1
                         }
                         try
                         {
-                            command.Parameters[6].Value = item.Nsu;
+                            command.Parameters[6].Value = (object)item.Nsu ?? DBNull.Value;
                         }
                         catch (Exception err)
                         {
