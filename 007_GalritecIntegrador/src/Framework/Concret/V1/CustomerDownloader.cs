@@ -137,8 +137,8 @@ namespace Galritec.Integrador.Framework.Concret.V1
                 // even where the old value held punctuation.
                 command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@CpfCgc", item.Document));
                 // An 11-character document is flagged as a person (CPF); any other length, for
-                // example a 14-digit CNPJ, as a company. A null Document throws here.
-                command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@PfPj", item.Document.Length == 11));
+                // example a 14-digit CNPJ, as a company. A null Document counts as a company.
+                command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@PfPj", (item.Document ?? "").Length == 11));
                 command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Cep", item.ZipCode ?? ""));
                 command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Endereco", item.Address ?? ""));
                 command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Numero", item.Number ?? ""));
@@ -244,7 +244,7 @@ namespace Galritec.Integrador.Framework.Concret.V1
                 command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@CpfCgc", item.Document));
                 command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@ClienteVarejo", item.CustomerName ?? ""));
                 command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Filial", item.StoreName));
-                command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@PfPj", item.Document.Length == 11));
+                command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@PfPj", (item.Document ?? "").Length == 11));
                 command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Cep", item.ZipCode ?? ""));
                 command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Endereco", item.Address ?? ""));
                 command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Numero", item.Number ?? ""));
