@@ -73,6 +73,17 @@ namespace Galritec.Integrador.Framework
             }
             return Parametro;
         }
+
+        private DbType _dbType = DbType.String;
+        private ParameterDirection _direction = ParameterDirection.Input;
+        private string _parameterName;
+        private int _size;
+        private object _value;
+        private bool _isNullable;
+        private string _sourceColumn;
+        private bool _sourceColumnNullMapping;
+        private DataRowVersion _sourceVersion = DataRowVersion.Current;
+
         /// <summary>
         /// Resetar o tipo de objeto
         /// </summary>
@@ -80,11 +91,11 @@ namespace Galritec.Integrador.Framework
         {
             get
             {
-                return DbType;
+                return _dbType;
             }
             set
             {
-                DbType = value;
+                _dbType = value;
             }
         }
 
@@ -95,11 +106,11 @@ namespace Galritec.Integrador.Framework
         {
             get
             {
-                return Direction;
+                return _direction;
             }
             set
             {
-                Direction = value;
+                _direction = value;
             }
         }
 
@@ -111,11 +122,11 @@ namespace Galritec.Integrador.Framework
         {
             get
             {
-                return IsNullable;
+                return _isNullable;
             }
             set
             {
-                IsNullable = value;
+                _isNullable = value;
             }
         }
 
@@ -126,11 +137,11 @@ namespace Galritec.Integrador.Framework
         {
             get
             {
-                return ParameterName;
+                return _parameterName;
             }
             set
             {
-                ParameterName = value;
+                _parameterName = value;
             }
         }
 
@@ -141,11 +152,11 @@ namespace Galritec.Integrador.Framework
         {
             get
             {
-                return Size;
+                return _size;
             }
             set
             {
-                Size = value;
+                _size = value;
             }
         }
 
@@ -156,11 +167,11 @@ namespace Galritec.Integrador.Framework
         {
             get
             {
-                return SourceColumn;
+                return _sourceColumn;
             }
             set
             {
-                SourceColumn = value;
+                _sourceColumn = value;
             }
         }
 
@@ -171,11 +182,11 @@ namespace Galritec.Integrador.Framework
         {
             get
             {
-                return SourceColumnNullMapping;
+                return _sourceColumnNullMapping;
             }
             set
             {
-                SourceColumnNullMapping = value;
+                _sourceColumnNullMapping = value;
             }
         }
 
@@ -186,11 +197,11 @@ namespace Galritec.Integrador.Framework
         {
             get
             {
-                return SourceVersion;
+                return _sourceVersion;
             }
             set
             {
-                SourceVersion = value;
+                _sourceVersion = value;
             }
         }
 
@@ -201,11 +212,11 @@ namespace Galritec.Integrador.Framework
         {
             get
             {
-                return Value;
+                return _value;
             }
             set
             {
-                Value = value;
+                _value = value;
             }
         }
 
@@ -214,7 +225,7 @@ namespace Galritec.Integrador.Framework
         /// </summary>
         public override void ResetDbType()
         {
-            ResetDbType();
+            _dbType = DbType.String;
         }
     }
 }
