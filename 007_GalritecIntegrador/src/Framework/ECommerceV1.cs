@@ -396,10 +396,10 @@ namespace Galritec.Integrador.Framework
                                             SetParameter(command, "@Vendedor", requestItem.SalesmanCode);
                                             command.CommandText = string.Format(@"      UPDATE LOJA_PEDIDO_VENDEDOR 
                                                                                            SET VENDEDOR = @Vendedor, TIPO_VENDEDOR = 1 
-                                                                                         WHERE CODIGO_FILIAL_ORIGEM = @CodigoFilial AND PEDIDO = {0} AND ID_VENDEDOR = {1}\r\n
-                                                                                         IF @@ROWCOUNT = 0\r\n
+                                                                                         WHERE CODIGO_FILIAL_ORIGEM = @CodigoFilial AND PEDIDO = {0} AND ID_VENDEDOR = {1}
+                                                                                         IF @@ROWCOUNT = 0
                                                                                                 INSERT INTO LOJA_PEDIDO_VENDEDOR (CODIGO_FILIAL_ORIGEM, PEDIDO, ID_VENDEDOR, VENDEDOR, TIPO_VENDEDOR) 
-                                                                                          VALUES(@CodigoFilial, {0}, {1}, @Vendedor, 1)\r\n
+                                                                                          VALUES(@CodigoFilial, {0}, {1}, @Vendedor, 1)
                                                                                           UPDATE LOJA_PEDIDO_PRODUTO SET ID_VENDEDOR = {1} WHERE CODIGO_FILIAL_ORIGEM = @CodigoFilial AND PEDIDO = {0} AND ITEM = {2}", request.Sequence, 1001 + requestItem.Index, 1 + requestItem.Index);
                                             command.ExecuteNonQuery();
                                         }
@@ -1666,7 +1666,10 @@ namespace Galritec.Integrador.Framework
                                                                 continue;
                                                             }
                                                             else
+                                                            {
                                                                 TrackingLog.SaveLog(ManagerUser, string.Format("do insert LOJA_PEDIDO :{0}", ex.GetCompleteExceptionMessage()), false);
+                                                                throw;
+                                                            }
                                                         }
                                                         this.SaveLogTracking(string.Format("Fim=> do insert LOJA_PEDIDO: {0} : ", request.Sequence));
                                                     }
@@ -1734,7 +1737,7 @@ namespace Galritec.Integrador.Framework
                                                         command.ExecuteNonQuery();
                                                     }
 
-                                                    foreach (var payment in request.Payments)
+                                                    foreach (var payment in request.Payments ?? Enumerable.Empty<SubmitEcommercePayment>())
                                                     {
                                                         string codcartao = null;
                                                         var tipoPgto = "";
@@ -2078,6 +2081,7 @@ namespace Galritec.Integrador.Framework
                                             catch (Exception e)
                                             {
                                                 this.SaveLogTracking(String.Format(" Erro no INSERT INTO LOJA_PEDIDO_PRODUTO : {0}", e.GetCompleteExceptionMessage()));
+                                                continue;
                                             }
 
                                             ThreadPool.QueueUserWorkItem(a =>

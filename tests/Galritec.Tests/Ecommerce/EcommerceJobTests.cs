@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Xunit;
 
 namespace Galritec.Tests
@@ -90,6 +91,31 @@ namespace Galritec.Tests
         }
 
         [Fact]
+        public void An_order_without_a_payment_list_is_stored_and_reported()
+        {
+            var orders = Path.Combine(_Jobs.Cloud.DataFolder, "StartEcommerceRequest.json");
+            var list = File.ReadAllText(orders);
+            _Jobs.Cloud.Write("StartEcommerceRequest.json", new[] { new { OrderId = "V-1004", Sequence = 1004, StoreCode = "001", DateTime = "2024-03-04T13:00:00", SuggestedSalesmanCode = "07",
+                CustomerDocument = "11122233344", CustomerName = "Carla Dias", PaymentValue = 80, Items = new[] { new { Barcode = "7890000000011", Quantity = 1, Price = 80 } } } });
+            try
+            {
+                var run = _Jobs.Watch(() =>
+                {
+                    _Jobs.Manual().EcommerceSync(false, true);
+                    SpinWait.SpinUntil(() => _Jobs.Cloud.Journal().Any(it => (string)it["Operation"] == "StartEcommerceHandling" && (string)it["Request"]["orderId"] == "V-1004"), 10000);
+                });
+
+                Assert.NotEmpty(run.Lines("INSERT INTO LOJA_PEDIDO_PRODUTO", "@Pedido=1004"));
+                Assert.Contains("COMMIT TRANSACTION", run.Sql);
+                Assert.Equal(new[] { "001 1004" }, run.Calls("SetEcommerceStatus").Select(it => $"{it["storeCode"]} {it["sequence"]}"));
+            }
+            finally
+            {
+                File.WriteAllText(orders, list);
+            }
+        }
+
+        [Fact]
         public void Manual_sync_applies_the_clouds_invoice_status_and_handling_updates_to_the_ERP_orders()
         {
             var orders = Path.Combine(_Jobs.Sql.DataFolder, "LOJA_PEDIDO.csv");
@@ -104,6 +130,7 @@ namespace Galritec.Tests
                 Assert.NotEmpty(run.Lines("UPDATE LOJA_PEDIDO SET DIGITACAO_ENCERRADA = 0", "PEDIDO = 501"));
                 Assert.NotEmpty(run.Lines("CHEQUE_CARTAO = @ChequeCartao", "PEDIDO = 502 AND PARCELA = 1", "@ChequeCartao='V-502'"));
                 Assert.NotEmpty(run.Lines("INSERT INTO LOJA_PEDIDO_VENDEDOR", "VALUES(@CodigoFilial, 502, 1001, @Vendedor, 1)", "@Vendedor='07'"));
+                Assert.DoesNotContain(run.Lines("UPDATE LOJA_PEDIDO_VENDEDOR"), it => it.Contains(@"\r\n"));
                 Assert.NotEmpty(run.Lines("DATA_VENDA = '20240305'", "PEDIDO = 503", "@TicketVenda='T503'"));
             }
             finally
