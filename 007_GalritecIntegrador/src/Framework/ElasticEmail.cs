@@ -62,10 +62,9 @@ namespace Galritec.Integrador.Framework
                 }
                 else
                 {                    
-                    // This clears the process-wide default proxy. Every later WebRequest in the
-                    // process then also goes out without a proxy until it is set again.
-                    WebRequest.DefaultWebProxy = null;
-                    wb = new WebClient();
+                    // This request alone goes out without a proxy. The process-wide default
+                    // proxy is left as it is for every later WebRequest in the process.
+                    wb = new WebClient { Proxy = null };
                 }					                    
 
                 // Any failure, including in building the message, ends in the empty catch below.
