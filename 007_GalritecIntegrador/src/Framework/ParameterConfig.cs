@@ -250,11 +250,11 @@ namespace Galritec.Integrador.Framework
                         // are added in does not matter.
                         SqlCommandInsert.Parameters.AddWithValue("@ParameterValue", pParameterValue);
                         SqlCommandInsert.Parameters.AddWithValue("@ParameterName", pParameterName);
-                        SqlCommandInsert.Parameters.AddWithValue("@PENULT_ATUALIZACAO", DateTimeBrazil.Now.ToString("yyyy-MM-dd hh:mm:ss"));
+                        SqlCommandInsert.Parameters.AddWithValue("@PENULT_ATUALIZACAO", DateTimeBrazil.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                         // The same value is used for the default and the current value, so a newly
                         // created parameter starts with both equal.
                         SqlCommandInsert.Parameters.AddWithValue("@VALOR_DEFAULT", pParameterValue);
-                        SqlCommandInsert.Parameters.AddWithValue("@ULT_ATUALIZACAO", DateTimeBrazil.Now.ToString("yyyy-MM-dd hh:mm:ss"));
+                        SqlCommandInsert.Parameters.AddWithValue("@ULT_ATUALIZACAO", DateTimeBrazil.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                         SqlCommandInsert.Parameters.AddWithValue("@VALOR_ATUAL", pParameterValue);
                         SqlCommandInsert.Parameters.AddWithValue("@DESC_PARAMETRO", pParameterDescription);
                         SqlCommandInsert.Parameters.AddWithValue("@TIPO_DADO", pParameterType);
