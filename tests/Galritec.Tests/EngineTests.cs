@@ -38,7 +38,7 @@ namespace Galritec.Tests
             Settings.Set(RegisterWindowsKeyName._keYNameListByUsers, "{\"ListUserSettings\":["
                 + User(1, "5 Minutos", "20 Minutos", "2 Dias", "3 Horas", "1 Dias", "4 Horas", "45 Minutos") + ","
                 + User(2, "1 Horas", "15 Minutos", "1 Dias", "14 Minutos", "12 Horas", "2 Dias", "6 Horas") + "]}");
-            // The jobs start at once (StartNow): they are vetoed so that nothing runs here.
+            // A job whose start time has passed today fires at once: they are vetoed so that nothing runs here.
             (await StdSchedulerFactory.GetDefaultScheduler()).ListenerManager.AddTriggerListener(new VetoAll());
 
             var manager = new SchedulerManager();
@@ -66,6 +66,8 @@ namespace Galritec.Tests
                     var trigger = (ISimpleTrigger)(await scheduler.GetTriggersOfJob(key)).Single();
                     Assert.Equal((type, user, TimeSpan.FromMinutes(minutes)), (job.JobType, job.JobDataMap.GetInt("IdUser"), trigger.RepeatInterval));
                 }
+                // The triggers as built, before the scheduler fires or reschedules them, start at the job's start time of today.
+                Assert.All(manager.SchedulerList, it => Assert.Equal(new DateTimeOffset(DateTime.Today.AddHours(8).AddMinutes(30)), it.Process.CustomerTrigger.StartTimeUtc));
             }
             finally
             {

@@ -150,9 +150,9 @@ namespace Galritec.Integrador.Framework
                 .WithMisfireHandlingInstructionFireNow())
             .StartAt(new DateTimeOffset(Convert.ToDateTime(startTime)));
 
-            // StartNow runs after StartAt and so replaces the start time computed from startTime;
-            // the first run happens immediately.
-            trigger.StartNow();
+            // Any other type has no schedule and starts immediately.
+            else
+                trigger.StartNow();
             return trigger;
         }
 
