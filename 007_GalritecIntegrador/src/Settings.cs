@@ -26,13 +26,13 @@ namespace Galritec.Integrador
             {
                 try
                 {
-                    // CreateSubKey creates the key when absent, so even a read can need write
-                    // access to HKLM; any failure is swallowed and yields null.
-                    using (RegistryKey registry = Registry.LocalMachine.CreateSubKey(@"Software\Único Sistemas\Integrador"))
+                    // The key is opened read-only; a missing key or any failure is swallowed
+                    // and yields null.
+                    using (RegistryKey registry = Registry.LocalMachine.OpenSubKey(@"Software\Único Sistemas\Integrador"))
                     {
                         // A value stored as a non-string type makes this cast throw, which the
                         // empty catch turns into a null result.
-                        value = (string)registry.GetValue(key);
+                        value = (string)registry?.GetValue(key);
                     }
                 }
                 catch { }
