@@ -169,8 +169,8 @@ namespace Galritec.Integrador
         }
 
         /// <summary>
-        /// The reader is closed before it is returned, and the command is disposed, so callers
-        /// receive an already closed reader.
+        /// The returned reader stays open after the command is disposed; the caller must close
+        /// it.
         /// </summary>
         public static SqlDataReader GetDataReader(SqlConnection pConnection, CommandType pType, string pCommand, int pCommandTimeout)
         {
@@ -183,8 +183,6 @@ namespace Galritec.Integrador
                 dbCommand.CommandTimeout = pCommandTimeout;
                 dbDataReaderResult = dbCommand.ExecuteReader();
             }
-
-            dbDataReaderResult.Close();
 
             return dbDataReaderResult;
         }
@@ -405,8 +403,8 @@ namespace Galritec.Integrador
         /// </code>
         public static int DumpTableToFile(DbConnection connection, CommandType commandType, string selectStatement, string fileName, params DbParameter[] parameters)
         {
-            // Returns the count of rows written before any row error; a failure partway leaves a
-            // partial file and a partial count.
+            // Returns the count of rows written; a failure partway leaves a partial file and the
+            // error is rethrown.
             var result = 0;
 
             try
@@ -455,9 +453,8 @@ namespace Galritec.Integrador
                         // retrieve the schema table
                         var schemaTable = reader.GetSchemaTable();
 
-                        // Errors while reading or formatting rows are logged and swallowed, so the
-                        // caller cannot tell a truncated export from a complete one except through
-                        // the log.
+                        // Errors while reading or formatting rows are logged and then rethrown to
+                        // the caller.
                         try
                         {
                             while (reader.Read())
@@ -489,6 +486,7 @@ namespace Galritec.Integrador
                         catch (Exception ex)
                         {
                             TrackingLog.SaveLog("Error blala " + ex.GetCompleteExceptionMessage());
+                            throw;
                         }
                     }
                 }
@@ -499,8 +497,8 @@ namespace Galritec.Integrador
         }
 
         /// <summary>
-        /// As with the SQL overload, the reader is closed before return and is usable only for
-        /// properties that survive closing.
+        /// As with the SQL overload, the reader stays open after return; the caller must close
+        /// it.
         /// </summary>
         public static DbDataReader GetDataReader(DbConnection pConnection, CommandType pType, string pCommand, int pCommandTimeout)
         {
@@ -513,8 +511,6 @@ namespace Galritec.Integrador
                 dbCommand.CommandTimeout = pCommandTimeout;
                 dbDataReaderResult = dbCommand.ExecuteReader();
             }
-
-            dbDataReaderResult.Close();
 
             return dbDataReaderResult;
         }
