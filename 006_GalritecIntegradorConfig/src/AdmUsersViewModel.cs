@@ -199,11 +199,11 @@ namespace Galritec.Integrador.Config
                 else
                 {
                     var sc = new ServiceController("Integrador Único");
-                    if (sc.Status == ServiceControllerStatus.Running || sc.Status == ServiceControllerStatus.StartPending)
+                    if (sc.Status == ServiceControllerStatus.Running || sc.Status == ServiceControllerStatus.StartPending || sc.Status == ServiceControllerStatus.Paused)
                         sc.Stop();
-                    sc.WaitForStatus(ServiceControllerStatus.Stopped);
+                    sc.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(60));
                     sc.Start();
-                    sc.WaitForStatus(ServiceControllerStatus.Running);
+                    sc.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(60));
                 }
             }
             catch (Exception E)

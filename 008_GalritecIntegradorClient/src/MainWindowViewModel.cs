@@ -2221,25 +2221,26 @@ namespace Galritec.Integrador.Client
                 }
                 else
                 {
-                    // In service mode the service is stopped if it is running or starting, then
-                    // started again. Both waits have no timeout and block the calling UI thread
-                    // until the state is reached.
+                    // In service mode the service is stopped if it is running, starting or paused,
+                    // then started again. Both waits block the calling UI thread until the state is
+                    // reached or the timeout expires.
                     var sc = new ServiceController("Integrador Único");
                     // Any service error, a missing service included, is swallowed inside this
                     // block, so the success message is still shown.
                     try
                     {
                         if (sc.Status.Equals(ServiceControllerStatus.Running) ||
-                            sc.Status.Equals(ServiceControllerStatus.StartPending))
+                            sc.Status.Equals(ServiceControllerStatus.StartPending) ||
+                            sc.Status.Equals(ServiceControllerStatus.Paused))
                         {
                             sc.Stop();
                         }
 
                         // Returns at once when the service was already stopped.
-                        sc.WaitForStatus(ServiceControllerStatus.Stopped);
+                        sc.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(60));
 
                         sc.Start();
-                        sc.WaitForStatus(ServiceControllerStatus.Running);
+                        sc.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(60));
                     }
                     catch
                     { }
