@@ -180,15 +180,13 @@ namespace Galritec.Framework.DataIntegration
 
                         index += 1;
                     }
-                    catch (Exception e)
+                    catch
                     {
-                        var tt = e.Message;
                     }
                 }
             }
-            catch (Exception e)
+            catch
             {
-                var tt = e.Message;
             }
 
 
@@ -369,9 +367,8 @@ namespace Galritec.Framework.DataIntegration
                                     }
                                     catch (Exception e)
                                     {
-                                        var ttt = e.Message;
                                         lstFieldsValuesTo.Add(string.Format("{0}", "Null"));
-                                        ListError.Add(string.Format("Falha ao converter campo: {0} De tabela : {1} {2} {3}", _field.fromField, line["NameFrom"].ToString(), ttt, Environment.NewLine));
+                                        ListError.Add(string.Format("Falha ao converter campo: {0} De tabela : {1} {2} {3}", _field.fromField, line["NameFrom"].ToString(), e.Message, Environment.NewLine));
                                     }
 
 
@@ -719,11 +716,11 @@ namespace Galritec.Framework.DataIntegration
                     if (line.StartsWith(_prefixParam))
                     {
                         newScript = line.Replace(_prefixParam, string.Empty);
-                        string[] tutu = newScript.Split(new[] { '=' }, 2);
-                        if (_cmd.Parameters.Contains(tutu[0].ToString()))
-                            _cmd.Parameters[tutu[0].ToString()].Value = (tutu[1].ToString().IsNullOrEmpty() || tutu[1].ToString().ToLower() == "null") ? DBNull.Value : (object)tutu[1];
+                        string[] nameAndValue = newScript.Split(new[] { '=' }, 2);
+                        if (_cmd.Parameters.Contains(nameAndValue[0]))
+                            _cmd.Parameters[nameAndValue[0]].Value = (nameAndValue[1].IsNullOrEmpty() || nameAndValue[1].ToLower() == "null") ? DBNull.Value : (object)nameAndValue[1];
                         else
-                            _cmd.Parameters.Add(new SqlParameter(tutu[0].ToString(), (tutu[1].ToString().IsNullOrEmpty() || tutu[1].ToString().ToLower() == "null") ? DBNull.Value : (object)tutu[1]));
+                            _cmd.Parameters.Add(new SqlParameter(nameAndValue[0], (nameAndValue[1].IsNullOrEmpty() || nameAndValue[1].ToLower() == "null") ? DBNull.Value : (object)nameAndValue[1]));
                     }
 
                     if (line.StartsWith(_prefixExecute))
@@ -819,14 +816,14 @@ namespace Galritec.Framework.DataIntegration
                         if (line.StartsWith(_prefixParam))
                         {
                             newScript = line.Replace(_prefixParam, string.Empty);
-                            string[] tutu = newScript.Split(new[] { '=' }, 2);
-                            if (_cmd.Parameters.Contains(tutu[0].ToString()))
-                                _cmd.Parameters[tutu[0].ToString()].Value = (tutu[1].ToString().IsNullOrEmpty() || tutu[1].ToString().ToLower() == "null") ? DBNull.Value : (object)tutu[1];
+                            string[] nameAndValue = newScript.Split(new[] { '=' }, 2);
+                            if (_cmd.Parameters.Contains(nameAndValue[0]))
+                                _cmd.Parameters[nameAndValue[0]].Value = (nameAndValue[1].IsNullOrEmpty() || nameAndValue[1].ToLower() == "null") ? DBNull.Value : (object)nameAndValue[1];
                             else
                             {
                                 var _param = _cmd.CreateParameter();
-                                _param.ParameterName = tutu[0].ToString();
-                                _param.Value = (tutu[1].ToString().IsNullOrEmpty() || tutu[1].ToString().ToLower() == "null") ? DBNull.Value : (object)tutu[1];
+                                _param.ParameterName = nameAndValue[0];
+                                _param.Value = (nameAndValue[1].IsNullOrEmpty() || nameAndValue[1].ToLower() == "null") ? DBNull.Value : (object)nameAndValue[1];
                                 _cmd.Parameters.Add(_param);
                             }
                         }

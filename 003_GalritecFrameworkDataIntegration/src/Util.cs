@@ -88,9 +88,8 @@ namespace Galritec.Framework.DataIntegration
                         }
                     }
                 }
-                catch (Exception exc)
+                catch
                 {
-                    var cu = exc.Message;
                     return false;
                 }
                 return true;
