@@ -13,8 +13,7 @@ namespace Galritec.Integrador
     public static class SqlTableDumper
     {
         /// <summary>
-        /// 43200 seconds is 720 minutes; the methods below set their own literal timeout instead of
-        /// reading this field.
+        /// 43200 seconds is 720 minutes.
         /// </summary>
         public static int commandTimeout = 43200;
 
@@ -98,7 +97,7 @@ namespace Galritec.Integrador
             using (var cmd = new SqlCommand(selectStatement, connection))
             {
                 // Use a command timeout of 720 minutes, just in case.
-                cmd.CommandTimeout = 43200;
+                cmd.CommandTimeout = commandTimeout;
                 cmd.CommandType = commandType;
 
                 // Existing parameters are cleared first so the supplied array fully defines the
@@ -427,7 +426,7 @@ namespace Galritec.Integrador
                 // explicit.
                 cmd.Connection = connection;
                 // Use a command timeout of 720 minutes, just in case.
-                cmd.CommandTimeout = 43200;
+                cmd.CommandTimeout = commandTimeout;
                 cmd.CommandType = commandType;
                 cmd.CommandText = selectStatement;
 
