@@ -79,7 +79,7 @@ namespace Galritec.Framework.View
         /// </summary>
         private void UpdateHeightGrid(double value)
         {
-            var b = this.GridPanel.Height = (value-20);
+            this.GridPanel.Height = value - 20;
 
             var sb = this.FindResource("PromotionStory") as System.Windows.Media.Animation.Storyboard;
             var anim = sb.Children[0] as System.Windows.Media.Animation.DoubleAnimationUsingKeyFrames;
