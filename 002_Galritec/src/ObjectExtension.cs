@@ -989,10 +989,10 @@ namespace Galritec
                                             if (source.GetPropertyValue("Id") != null)
                                             {
                                                 // Verifica se o item já foi copiado
-                                                var key1 = source.GetPropertyValue("Id");
+                                                var sourceId = source.GetPropertyValue("Id");
                                                 // The skip test compares the parent's Id by
                                                 // reference, so boxed value ids rarely match.
-                                                if (skipProperty != null && skipProperty.Count(it => it.PropertyName == propertyTo.Name && it.Key == key1) > 0) continue;
+                                                if (skipProperty != null && skipProperty.Count(it => it.PropertyName == propertyTo.Name && it.Key == sourceId) > 0) continue;
                                             }
                                             objSourceValue.CopyPropertiesFrom(arrayObjs[i], copyReferences, skipProperty, name, id);
                                             // Neste momento acabou de setar todas as propriedades chave do filho para pegar e bota no pai

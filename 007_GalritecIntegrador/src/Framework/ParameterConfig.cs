@@ -190,7 +190,7 @@ namespace Galritec.Integrador.Framework
                     // There is no existence check in the SQL itself, so duplicate protection
                     // depends on the caller or on the table's constraints. PENULT_ATUALIZACAO
                     // comes from the server's GetDate().
-                    string InserippParameter = @"                              
+                    string insertParameter = @"                              
                                               INSERT INTO PARAMETROS (  PARAMETRO,
 								                                        PENULT_ATUALIZACAO,
 								                                        VALOR_DEFAULT,
@@ -244,7 +244,7 @@ namespace Galritec.Integrador.Framework
                     {
                         SqlCommandInsert.CommandTimeout = 30;
                         SqlCommandInsert.CommandType = CommandType.Text;
-                        SqlCommandInsert.CommandText = InserippParameter;
+                        SqlCommandInsert.CommandText = insertParameter;
 
                         // Parameters are matched to the placeholders by name, so the order they
                         // are added in does not matter.

@@ -199,11 +199,11 @@ namespace Galritec.Integrador.Framework.Concret
             var result = new List<string>();
             try
             {
-                var gss = Sync.Client.GetSharedInventoryStores();
-                result = gss.StoreCodes;
-                if (!gss.Result)
+                var sharedInventoryStores = Sync.Client.GetSharedInventoryStores();
+                result = sharedInventoryStores.StoreCodes;
+                if (!sharedInventoryStores.Result)
                 {
-                    Sync.OnError(new UnhandledExceptionEventArgs(new Exception($"Não foi possível pesquisar as filiais de estoque:\r\n{gss.Message}"), false));
+                    Sync.OnError(new UnhandledExceptionEventArgs(new Exception($"Não foi possível pesquisar as filiais de estoque:\r\n{sharedInventoryStores.Message}"), false));
                     return result;
                 }
             }
