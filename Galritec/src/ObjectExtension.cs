@@ -64,10 +64,10 @@ namespace Galritec
                 {
                     if (patch.HasValues)
                     {
-                        // A null value, or a value whose type is outside
+                        // A null value on either side, or a value whose type is outside
                         // System.Collections.Generic, is recorded as one column change. Generic
                         // collections fall through to the item-by-item comparison below.
-                        if (newObject.GetPropertyValue(patch.Path) == null || newObject.GetPropertyValue(patch.Path).GetType().Namespace != "System.Collections.Generic")
+                        if (newObject.GetPropertyValue(patch.Path) == null || oldObject.GetPropertyValue(patch.Path) == null || newObject.GetPropertyValue(patch.Path).GetType().Namespace != "System.Collections.Generic")
                         {
                             // This skips a patched path that has no top-level property of the same
                             // name in the patched JSON.
@@ -828,9 +828,9 @@ namespace Galritec
                     if (source.GetPropertyValue("Id") != null)
                     {
                         // An object already visited with this parent is not copied again. This
-                        // stops infinite recursion through cyclic navigation properties. The Key
-                        // comparison is == on object, which compares references for boxed ids.
-                        if (skipProperty.Count(it => it.Key == id && it.PropertyName == name && it.ParentKey.ToString() == parentId.ToString() && it.ParentPropertyName == parentName) == 0)
+                        // stops infinite recursion through cyclic navigation properties. The ids
+                        // are compared as text, as boxed values; the root has no parent key.
+                        if (skipProperty.Count(it => it.Key.ToString() == id.ToString() && it.PropertyName == name && it.ParentKey?.ToString() == parentId.ToString() && it.ParentPropertyName == parentName) == 0)
                         {
                             // Registra o objeto atual na lista de skip
                             skipProperty.Add(new SkipPropertyOnCopy(name, id, false, parentName, parentId));
@@ -966,7 +966,7 @@ namespace Galritec
                                         }
                                         else
                                         {
-                                            sourceInstance = objInstanceValue;
+                                            sourceInstance = arrayObjs[i];
                                         }
 
                                         if (sourceInstance.GetType().IsPrimitive || sourceInstance.GetType() == typeof(string))
