@@ -20,8 +20,8 @@ namespace Galritec.Model
             set { SetProperty(ref _TenantId, value, "TenantId"); }
         }
 
-        private long _Description;
-        public long Description
+        private string _Description;
+        public string Description
         {
             get { return _Description; }
             set { SetProperty(ref _Description, value, "Description"); }

@@ -38,11 +38,10 @@ namespace Galritec.Model
         public bool ? IsActive
         {
             // Computed against DateTimeBrazil.Now and never serialized. With no dates the campaign
-            // is active. With a start and no end it is active even if the start is still in the
-            // future. With both dates it is active inside the window, ends included. With only an
-            // end date every comparison against the null start is false, so it is inactive. For
-            // example, a start of 2020-01-01 with no end gives true, and so does a start one year
-            // ahead with no end.
+            // is active. With a start and no end it is active once the start has come. With both
+            // dates it is active inside the window, ends included. With only an end date every
+            // comparison against the null start is false, so it is inactive. For example, a start
+            // of 2020-01-01 with no end gives true, and a start one year ahead with no end false.
             get
             {
                 var _isActive = false;
@@ -53,7 +52,7 @@ namespace Galritec.Model
                     _isActive = true;
                 }
 
-                if (!StartDate.IsNullOrEmpty() && EndDate.IsNullOrEmpty())
+                if (!StartDate.IsNullOrEmpty() && EndDate.IsNullOrEmpty() && StartDate <= _dateTimeNow)
                 {
                     _isActive = true;
                 }

@@ -338,11 +338,8 @@ namespace Galritec.Cloud.Model.Model.LandeRenVitrine
         public string operacaoVenda { get; set; }
         public string codFormaPgto { get; set; }
         public int qtdeTotal { get; set; }
-        /// <summary>
-        /// Integer money fields: fractional amounts in the response will not fit here.
-        /// </summary>
-        public int valorTotal { get; set; }
-        public int desconto { get; set; }
+        public decimal valorTotal { get; set; }
+        public decimal desconto { get; set; }
         public string codigoFilialVenda { get; set; }
         public DateTime dataVenda { get; set; }
         public string ticketVenda { get; set; }
@@ -353,7 +350,7 @@ namespace Galritec.Cloud.Model.Model.LandeRenVitrine
         public DateTime data { get; set; }
         public bool entregue { get; set; }
         public bool digitacaoEncerrada { get; set; }
-        public int descontoPgto { get; set; }
+        public decimal descontoPgto { get; set; }
         public string usuario { get; set; }
         public DateTime previsaoRetorno { get; set; }
         public DateTime dataEntrega { get; set; }
@@ -361,7 +358,7 @@ namespace Galritec.Cloud.Model.Model.LandeRenVitrine
         public object statusLjPedido { get; set; }
         public int idLojaPedidoLote { get; set; }
         public string transportadora { get; set; }
-        public int frete { get; set; }
+        public decimal frete { get; set; }
         public int lxTipoPreVenda { get; set; }
         public object sequencialPreVenda { get; set; }
         public string nomeEntrega { get; set; }
