@@ -46,12 +46,13 @@ namespace Galritec
         }
 
         /// <summary>
-        /// This rewrites the shared static state for every caller. Environment becomes plain
-        /// "stage" or "production", so afterwards UrlEnvironment only yields the www or stage host.
+        /// This rewrites the shared static state for every caller. Environment switches between its
+        /// stage and production form and keeps its food, customer or test kind, so "production_food"
+        /// asked for stage becomes "stage_food" and its food host comes back with production.
         /// </summary>
         public static string GetShoppingUrl(bool isStage = false)
         {
-            Environment = isStage ? "stage" : "production";
+            Environment = isStage ? Environment.Replace("production", "stage") : Environment.Replace("stage", "production");
             IsStage = isStage;
             IsProduction = !isStage;
 

@@ -20,10 +20,10 @@ namespace Galritec
             return base.SendAsync(request, cancellationToken).ContinueWith((task) =>
             {
 
-                // Result rethrows a failed send wrapped in AggregateException, and a cancelled
-                // send surfaces as a fault.
-                return task.Result;
-            });
+                // The send's own task is handed on, so a failed send keeps its exception and a
+                // cancelled one stays cancelled.
+                return task;
+            }).Unwrap();
         }
     }
 }

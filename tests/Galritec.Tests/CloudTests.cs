@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using Galritec.Cloud.Model;
 using Galritec.Framework;
 using Galritec.ServiceClient;
 using Ionic.Zip;
@@ -51,6 +55,36 @@ namespace Galritec.Tests
                 Assert.False(token.Result);
                 Assert.Equal("invalid_grant", token.Error);
                 Assert.Null(token.access_token);
+            }
+        }
+
+        [Fact]
+        public void A_refused_connection_reaches_the_caller_as_the_sends_own_exception()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+
+            var error = Assert.Throws<AggregateException>(() => new GalritecServiceClient("http://127.0.0.1:" + port, "loja", "s3nha", "C1").GetToken());
+
+            Assert.IsType<HttpRequestException>(error.InnerException);
+        }
+
+        [Fact]
+        public void A_food_deployment_stays_food_after_a_user_reads_its_cloud_address()
+        {
+            var environment = EnvironmentConfig.Environment;
+            EnvironmentConfig.Environment = "production_food";
+            try
+            {
+                Assert.NotNull(new ManagerUserModel { Staging = false }.RemoteUrl);
+
+                Assert.Equal(EnvironmentEnum.Food, EnvironmentConfig.GetEnviromentEnum());
+            }
+            finally
+            {
+                EnvironmentConfig.Environment = environment;
             }
         }
 
