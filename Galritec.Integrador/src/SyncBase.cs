@@ -108,7 +108,7 @@ namespace Galritec.Integrador
                 || ManagerUser.IsCompanyByProduct != settings.ManagerUserModel.IsCompanyByProduct)
             {
                 ProcessErrorResult.Error.Add(new ProcessMessageResult("Error: As propriedades do usuário do regedit estão inválidas"));
-                OnError(new UnhandledExceptionEventArgs("As propriedades do usuário do regedit estão inválidas", false));
+                OnError(new UnhandledExceptionEventArgs(new Exception("As propriedades do usuário do regedit estão inválidas"), false));
             }
         }
         public String RemoteUsername
@@ -166,9 +166,7 @@ namespace Galritec.Integrador
                 using (EventLog eventLog = new EventLog("Application"))
                 {
                     eventLog.Source = "GalritecService";
-                    // The cast assumes ExceptionObject is an Exception. Callers that pass a plain
-                    // string, such as the settings-mismatch and login errors, make this throw when
-                    // running as a service.
+                    // Every caller passes an Exception as ExceptionObject.
                     eventLog.WriteEntry(((Exception)e.ExceptionObject).GetCompleteExceptionMessage(), EventLogEntryType.Error, 101, 1);
 
                     String exceptionMessage = ((Exception)e.ExceptionObject).GetCompleteExceptionMessage();
@@ -257,7 +255,7 @@ namespace Galritec.Integrador
             {
                 var tokenResult = JsonConvert.DeserializeObject<TokenResult>(result);
 
-                OnError(new UnhandledExceptionEventArgs(tokenResult?.Error_description, false));
+                OnError(new UnhandledExceptionEventArgs(new Exception(tokenResult?.Error_description), false));
                 ProcessErrorResult.Error.Add(new ProcessMessageResult("Não foi possível obter o login no Zenratix: " + tokenResult?.Error_description));
             }
             else
@@ -664,7 +662,7 @@ namespace Galritec.Integrador
                         if (!ManagerUser.SubDirectories)
                             uploadImages = sourceDirectory.GetFiles().Where(it => extensions.Contains(it.Extension.ToLower())).ToList();
                         else
-                            uploadImages = sourceDirectory.GetFiles("*", SearchOption.AllDirectories).ToList();
+                            uploadImages = sourceDirectory.GetFiles("*", SearchOption.AllDirectories).Where(it => extensions.Contains(it.Extension.ToLower())).ToList();
 
                         TrackingLog.SaveLog($"Total de imagens da variavel uploadImages=>{uploadImages.Count()}");
                     }
@@ -905,15 +903,15 @@ namespace Galritec.Integrador
                         catch (Exception ex)
                         {
                             TrackingLog.SaveLog($"Erro blockBlob.UploadFromFile =>{ex.GetCompleteExceptionMessage()} ");
+                            continue;
                         }
 
                         if (fullSync)
                         {
                             var destFile = movePath + "\\" + file.Name;
 
-                            // The copy to movePath happens even if the upload above failed, since
-                            // that failure is only logged; the source file is then deleted as
-                            // well.
+                            // Only a sent image is copied to movePath and then deleted; one that
+                            // failed stays for the next run.
                             File.Copy(file.FullName, destFile, true);
 
                             // deletar arquivo em threads para não atrapalhar a execução
@@ -1077,10 +1075,9 @@ namespace Galritec.Integrador
 
                 if (ManagerUser.ClientToken._AccessToken == null) return null;
 
-                // This call resolves to this same overload (same argument types), so it recurses
-                // into itself with no base case; any caller reaching this line never gets a value
-                // back from the server here.
-                startTime = GetStartTime(type, storeId, storeTerminalId, upload);
+                // The server keeps one start time per load type and client, so the store, the
+                // terminal and the direction are not sent.
+                startTime = _Client.GetStartTimeClient((byte)type, ManagerUser.ClientToken.ClientId, ClientVersion);
 
                 if (startTime == null) return null;
 

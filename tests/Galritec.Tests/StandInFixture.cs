@@ -45,6 +45,7 @@ namespace Galritec.Tests
                 foreach (var file in Directory.GetFiles(Path.Combine(source, from)))
                     File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
             AppSetting("CloudUrl", Cloud.BaseUrl);
+            AppSetting("ElasticEmailUrl", Cloud.BaseUrl + "/mailer/send");
             Images = Directory.CreateDirectory(Path.Combine(Sql.DataFolder, "images", "send")).Parent.FullName;
             Settings.Set(RegisterWindowsKeyName._keYNameListByUsers, File.ReadAllText(Path.Combine(source, "Settings.json"))
                 .Replace("{LocalServer}", "127.0.0.1," + Sql.Port).Replace("{Images}", Images));

@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Galritec.Cloud.Model;
+using Galritec.Integrador;
+using Galritec.Integrador.Framework;
 using Xunit;
 
 namespace Galritec.Tests
@@ -34,6 +37,44 @@ namespace Galritec.Tests
             Assert.Contains(content.Split('=')[1], File.ReadAllText(uploaded.First(it => Path.GetFileName(it) == content.Split('=')[0])));
             foreach (var statement in statements.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
                 Assert.Contains(sql, it => it.Contains(statement));
+        }
+
+        [Fact]
+        public void With_subfolders_the_product_upload_sends_the_images_of_the_folder_tree_and_leaves_other_files()
+        {
+            var folder = Directory.CreateDirectory(Path.Combine(_Jobs.Images, "tree", "2024")).Parent.FullName;
+            File.WriteAllBytes(Path.Combine(folder, "2024", "P003_AZ.png"), new byte[] { 0x89, 0x50, 0x4E, 0x47, 7 });
+            File.WriteAllText(Path.Combine(folder, "notas.txt"), "lista de fotos");
+            var sent = Path.Combine(_Jobs.Images, "tree-sent");
+
+            var (uploaded, _) = _Jobs.Watch(() => _Jobs.Manual(it =>
+            {
+                it.ManagerUser.SubDirectories = true;
+                it.UploadProduct(false, false, false, new List<string>(), folder, sent, false, null);
+            }));
+
+            Assert.Contains(uploaded, it => Path.GetFileName(it) == "P003_AZ.png");
+            Assert.True(File.Exists(Path.Combine(folder, "notas.txt")));
+            Assert.False(File.Exists(Path.Combine(sent, "notas.txt")));
+        }
+
+        [Fact]
+        public void As_a_service_a_manual_upload_with_filters_not_yet_saved_still_uploads()
+        {
+            Settings.Set("Executar como servico", "true");
+            try
+            {
+                var user = _Jobs.User;
+                user.LstOptTypeStoreSelectValue = new SelectItem { Value = "'LOJA'" };
+
+                var (uploaded, _) = _Jobs.Watch(() => new Loyalty { ManagerUser = user }.UploadSale(3, false));
+
+                Assert.Contains(uploaded, it => Path.GetFileName(it) == "Sale.csv");
+            }
+            finally
+            {
+                Settings.Set("Executar como servico", "false");
+            }
         }
 
         [Fact]
