@@ -48,6 +48,10 @@ namespace Galritec.Tests
 
             Assert.Equal(new[] { "StartEligibleCampaign {\"campaignStatementId\":7,\"activeOnly\":false}", "StatusStatistics", "EndStatistics", "FinishDownload" }, cloud.Select(it => it.StartsWith("Start") ? it : it.Split(' ')[0]));
             Assert.Contains("DELETE FROM GALRITEC_CAMPANHA_ELEGIVEL WHERE ID_CAMPANHA = 7", sql);
+            // The delete and the bulk copies commit together.
+            var load = sql.SkipWhile(it => it != "BEGIN TRANSACTION").ToList();
+            Assert.Equal("DELETE FROM GALRITEC_CAMPANHA_ELEGIVEL WHERE ID_CAMPANHA = 7", load.ElementAtOrDefault(1));
+            Assert.Equal("COMMIT TRANSACTION", load.SkipWhile(it => !it.StartsWith("BULK")).SkipWhile(it => it.StartsWith("BULK")).FirstOrDefault());
             Assert.Equal(new[]
             {
                 "BULK GALRITEC_CAMPANHA_ELEGIVEL ID_CAMPANHA='7', NOME_CAMPANHA='Semana do Cliente', DOCUMENTO='12345678909', UTILIZADO='True', DESCONTO_TOTAL='11.05'",

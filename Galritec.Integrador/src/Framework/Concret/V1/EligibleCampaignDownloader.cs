@@ -33,6 +33,7 @@ namespace Galritec.Integrador.Framework.Concret.V1
           return;
 
         SqlHelper.KeepOpen = true;
+        var transaction = connection.BeginTransaction();
 
         #region TRUNCATE SQL
 
@@ -44,8 +45,9 @@ namespace Galritec.Integrador.Framework.Concret.V1
           using (var command = connection.CreateCommand())
           {
             // The id is formatted into the SQL text, which fits a numeric CampaignId. The deletes
-            // run without a transaction, so a later bulk failure leaves those campaigns partly or
-            // wholly empty.
+            // and the bulk copies share one transaction, so a failed batch brings the deleted
+            // rows back.
+            command.Transaction = transaction;
             command.CommandText = string.Format("DELETE FROM GALRITEC_CAMPANHA_ELEGIVEL WHERE ID_CAMPANHA = {0}", Id);
             command.ExecuteNonQuery();
           }
@@ -58,6 +60,7 @@ namespace Galritec.Integrador.Framework.Concret.V1
         using (var command = connection.CreateCommand())
         {
           // Used only to give the DataTable the destination schema.
+          command.Transaction = transaction;
           command.CommandText = "SELECT TOP 0 * FROM GALRITEC_CAMPANHA_ELEGIVEL";
           using (var reader = command.ExecuteReader())
           {
@@ -77,10 +80,10 @@ namespace Galritec.Integrador.Framework.Concret.V1
           dt.Rows.Add(row);
 
           // Rows are flushed every 5000 to keep the DataTable small; a failed batch is recorded in
-          // LastError and dropped, and the loop continues with the next.
+          // LastError, the loop continues with the next, and the whole load is rolled back.
           if (dt.Rows.Count >= 5000) //metodo de grupo de 5 mil
           {
-            using (var sqlBulk = new System.Data.SqlClient.SqlBulkCopy(connection))
+            using (var sqlBulk = new System.Data.SqlClient.SqlBulkCopy(connection, System.Data.SqlClient.SqlBulkCopyOptions.Default, transaction))
             {
               sqlBulk.BatchSize = 5000;
               sqlBulk.BulkCopyTimeout = 14400;
@@ -111,7 +114,7 @@ namespace Galritec.Integrador.Framework.Concret.V1
         // 2000.
         if (dt.Rows.Count > 0)
         {
-          using (var sqlBulk = new System.Data.SqlClient.SqlBulkCopy(connection))
+          using (var sqlBulk = new System.Data.SqlClient.SqlBulkCopy(connection, System.Data.SqlClient.SqlBulkCopyOptions.Default, transaction))
           {
             sqlBulk.BatchSize = 5000;
             sqlBulk.BulkCopyTimeout = 14400;
@@ -136,6 +139,10 @@ namespace Galritec.Integrador.Framework.Concret.V1
           dt.Rows.Clear();
         }
         _logger.Info("Fim=> SqlBulkCopy sqlBulk GALRITEC_CAMPANHA_ELEGIVEL");
+        if (LastError == null)
+          transaction.Commit();
+        else
+          transaction.Rollback();
 
         SqlHelper.KeepOpen = false;
         connection.Close();
