@@ -403,6 +403,9 @@ namespace Galritec.Framework.DataIntegration
                                     var cmdTableTemp = GetCommandCreateTableTemporary(tbDataResult, TableNameTemporary);
                                     yield return string.Format("{0}{1}", _prefixCmd, cmdTableTemp);
                                     yield return string.Format("{0}", _prefixExecute);
+                                    // The rows go into the temporary table just created, named with its '#'.
+                                    if (!TableNameTemporary.Contains("#"))
+                                        TableNameTemporary = string.Format("#{0}", TableNameTemporary);
                                 }
 
                                 var cmdInsert = string.Empty;

@@ -41,6 +41,22 @@ namespace Galritec.Tests
         }
 
         [Fact]
+        public void GetScriptSQLServer_with_a_temporary_table_inserts_the_rows_into_it()
+        {
+            using (var sql = new SqlServerStandIn())
+            {
+                sql.WriteTable("IntegrationTable", "Id,IntegrationTypeId,NameFrom,TableNameTo,Parameters,isProcedure,Inactive\n1,1,PRODUTOS,TB_PRODUTO,,False,False\n");
+                sql.WriteTable("IntegrationTableField", "Id,IntegrationTableId,FieldNameFrom,FieldNameTo,TypeFieldTo,ValueDefault,Mask\n1,1,PRODUTO,Codigo,System.Int32,,\n");
+                sql.WriteTable("PRODUTOS", "PRODUTO\n10\n");
+
+                var lines = new StandInIntegration(sql.ConnectionString).GetScriptSQLServer(IntegrationType.ClientStoreSQlite, GenerateScriptTableTemporary.Yes).ToList();
+
+                Assert.StartsWith("cmd=>IF OBJECT_ID('tempdb..#TB_PRODUTO') IS NOT NULL DROP TABLE #TB_PRODUTO CREATE TABLE [#TB_PRODUTO]", lines[1]);
+                Assert.Equal("cmd=>INSERT INTO #TB_PRODUTO ( Codigo ) VALUES ( @Codigo ) ;", lines[3]);
+            }
+        }
+
+        [Fact]
         public void GetScriptSQLServer_sends_the_metadata_filter_with_the_given_parameter_value()
         {
             using (var sql = new SqlServerStandIn())
