@@ -955,19 +955,9 @@ namespace Galritec
                                     for (int i = 0; i < arrayObjs.Count(); i++)
                                     {
                                         object objSourceValue = null;
-                                        object sourceInstance = null;
-
-                                        // Entity Framework proxy items are used as they are. This
-                                        // matters only for the primitive or string check that
-                                        // follows.
-                                        if (arrayObjs[i].GetType().Namespace.Contains("System.Data.Entity"))
-                                        {
-                                            sourceInstance = arrayObjs[i];
-                                        }
-                                        else
-                                        {
-                                            sourceInstance = arrayObjs[i];
-                                        }
+                                        // Each item, an Entity Framework proxy or not, is checked as
+                                        // it is: a primitive or a string is added as its value.
+                                        object sourceInstance = arrayObjs[i];
 
                                         if (sourceInstance.GetType().IsPrimitive || sourceInstance.GetType() == typeof(string))
                                         {
